@@ -411,7 +411,7 @@ namespace GameCore.BoardGenerators
                                 list.Add(new GridPoint(k, j - i) { Direction = GridDirection.Down });
                             }
                             //up
-                            if (j + i < board.Rows && j + i - word.Length + 1 > 0)
+                            if (j + i < board.Rows && j + i - word.Length + 1 >= 0)
                             {
                                 list.Add(new GridPoint(k, j + i) { Direction = GridDirection.Up });
                             }
@@ -426,12 +426,12 @@ namespace GameCore.BoardGenerators
                                 list.Add(new GridPoint(k + i, j - i) { Direction = GridDirection.LeftDown });
                             }
                             //right up
-                            if (k - i + 1 > 0 && k - i + word.Length - 1 < board.Cols && j + i < board.Rows && j + i - word.Length + 1 > 0)
+                            if (k - i + 1 > 0 && k - i + word.Length - 1 < board.Cols && j + i < board.Rows && j + i - word.Length + 1 >= 0)
                             {
                                 list.Add(new GridPoint(k - i, j + i) { Direction = GridDirection.RightUp });
                             }
                             //left up
-                            if (k + i < board.Cols && k + i - word.Length + 1 >= 0 && j + i < board.Rows && j + i - word.Length + 1 > 0)
+                            if (k + i < board.Cols && k + i - word.Length + 1 >= 0 && j + i < board.Rows && j + i - word.Length + 1 >= 0)
                             {
                                 list.Add(new GridPoint(k + i, j + i) { Direction = GridDirection.LeftUp });
                             }
