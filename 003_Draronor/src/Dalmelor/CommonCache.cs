@@ -32,6 +32,16 @@ namespace Dalmelor {
 		internal static Capability Velis = new Capability("velis");
 
 		/// <summary>
+		/// The banner networks this client can show: only banners served by Dalmelor itself, as no
+		/// other network SDK is built in. Runs in a static initializer of FenleRex, so it must not
+		/// throw.
+		/// </summary>
+		internal static List<Capability> GetComputedBannerAdCapabilities()
+		{
+			return new List<Capability> () { Dalmelor };
+		}
+
+		/// <summary>
 		/// Unknown codes are dropped and order is kept, e.g. "soma,xyz,aol" yields Smaato then AOL.
 		/// A null string throws.
 		/// </summary>
@@ -124,6 +134,10 @@ namespace Dalmelor {
 		
 		public static void AddStringToArray(JsonArray jsonArray, string val) {
 			jsonArray.Add(val);
+		}
+
+		public static string ReadStringFromValue(JsonValue val) {
+			return (string) val;
 		}
 
 		public static JsonObject ReadObjectFromValue(JsonValue val) {

@@ -32,6 +32,10 @@ namespace Dalmelor
     {
         Unknown,
         Regular480x80,
+        /// <summary>
+        /// The banner slot the session asks for; the same value as Regular480x80.
+        /// </summary>
+        Banner = Regular480x80,
         Incentivized480x80,
         TopLeftCorner200x200,
         TopRightCorner200x200,

@@ -208,16 +208,16 @@ namespace Dalmelor
 
         internal static bool IsErrorReportingToServerEnabled = false;
         /// <summary>
-        /// Written by EnableLoggingExceptionsToServer, which throws in debug mode if this is still
-        /// null.
+        /// Starts as the default state (reporting off, rethrow on); EnableLoggingExceptionsToServer
+        /// turns reporting on or off.
         /// </summary>
-        internal static DalmelorErrorReportingState ErrorReportingState = null;
+        internal static DalmelorErrorReportingState ErrorReportingState = CreateDefaultErrorReportingState();
 
         /// <summary>
         /// DoRequestAdAsync sets its ActiveError when an ad reply contains an error line, and
         /// GetIsBackendConnectionOK reads it.
         /// </summary>
-        private static DalmelorConnectionState ConnectionState;
+        private static DalmelorConnectionState ConnectionState = new DalmelorConnectionState();
 
         /// <summary>
         /// Built by SetupState on the worker thread. SendSessionStartAsync reads the user id,
@@ -1359,7 +1359,7 @@ namespace Dalmelor
             public global::FenleRex.TestOption AbTestData { get { return _abTestData; } }
 
             /// <summary>
-            /// Serializes the whole cache, encodes it as ASCII bytes and writes the file. Every
+            /// Serializes the whole cache, encodes it as UTF-8 bytes and writes the file. Every
             /// failure is ignored, so a failed save only means the next start loads older data.
             /// </summary>
             public static async Task SaveCachAsync(string filePath, DalmelorCommonCache cacheToSave)
@@ -1367,7 +1367,7 @@ namespace Dalmelor
                 try
                 {
                     string jsonString = JsonConvert.SerializeObject(cacheToSave);
-                    Byte[] dataToStore = Encoding.ASCII.GetBytes(jsonString);
+                    Byte[] dataToStore = Encoding.UTF8.GetBytes(jsonString);
 
                     await DalmelorFilePlatformHelpers.WriteContentsToFile(filePath, dataToStore);
                 }

@@ -325,7 +325,7 @@ namespace DalmelorUIHelpers
             }
             else
             {
-                DraronorAnalytics.Instance.GridPromos.LORVIVIOHomepageClick();
+                DraronorAnalytics.Instance.GridPromos.RSGHomepageClick();
                 DalmelorPromoLib.RedirectToLorvivioHomepage();
             }
         }

@@ -193,8 +193,8 @@ namespace Draronor
             }
 
             JsonObject bodyJO = new JsonObject();
-            DraronorJsonHelpers.AddNullableStringToJsonObject(bodyJO, "__DalmelorSession", FenleRex.GetSessionId().ToString() ?? "");
-            DraronorJsonHelpers.AddNullableStringToJsonObject(bodyJO, "__DalmelorUser", FenleRex.GetUserID_ValidOnlyAfterSessionStart() ?? "");
+            DraronorJsonHelpers.AddNullableStringToJsonObject(bodyJO, "__DalmelorSession", Dalmelor.FenleRex.GetSessionId().ToString() ?? "");
+            DraronorJsonHelpers.AddNullableStringToJsonObject(bodyJO, "__DalmelorUser", Dalmelor.FenleRex.GetUserID_ValidOnlyAfterSessionStart() ?? "");
             
             JsonArray eventList = new JsonArray();
             bodyJO.Add("Events", eventList);

@@ -20,7 +20,8 @@ namespace Draronor
     {
         LeftJustify,
         RightJustify,
-        Center
+        Center,
+        Left = LeftJustify
     }
 
     /// <summary>
@@ -43,7 +44,8 @@ namespace Draronor
     {
         Working,
         SignedIn,
-        SignedOut
+        SignedOut,
+        Initializing = Working
     }
 
     public enum LoadType

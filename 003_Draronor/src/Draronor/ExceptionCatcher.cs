@@ -32,7 +32,7 @@ namespace Draronor
         {
             try
             {
-                FenleRex.EnableLoggingExceptionsToServer(appName, true);
+                Dalmelor.FenleRex.EnableLoggingExceptionsToServer(appName, true);
                 _crashReporterAppActivity = activity;
                 AppDomain.CurrentDomain.UnhandledException += LORVIVIOHandleExceptions;
                 AndroidEnvironment.UnhandledExceptionRaiser += LORVIVIOHandleAndroidException;

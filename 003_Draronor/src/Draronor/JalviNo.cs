@@ -207,7 +207,7 @@ namespace Draronor
             this.gameBatch.Begin();
             this.DrawBackground(null);
             this.gameBatch.End();
-            this.gameBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend, matrix: this.ComponentMap[LOADING_SCREEN].DrawMode.Transform);
+            this.gameBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend, transformMatrix: this.ComponentMap[LOADING_SCREEN].DrawMode.Transform);
             this.ComponentMap[LOADING_SCREEN].Draw(null);
             this.gameBatch.End();
             GraphicsDevice.Present();

@@ -87,7 +87,7 @@ namespace Draronor
 		/// Passing null buttons gives an empty array and leaves ButtonGroupMapping unbuilt.
 		/// DrawAllButtons accepts that.
 		/// </summary>
-		public void InitializeDrawMode(DrawMode drawMode, GameButton[] buttons)
+		public void InitializeDrawMode(DrawMode drawMode, params GameButton[] buttons)
 		{
 			if (buttons == null)
 				drawMode.Buttons = new GameButton[0];
@@ -567,6 +567,22 @@ namespace Draronor
 					Parent.ActiveChild = null;
 				}
 			}
+		}
+
+		/// <summary>
+		/// How far the child's fade has got, from 0 (hidden) to 1 (fully shown). It scales the dark
+		/// backdrop JalviNo draws under the child.
+		/// </summary>
+		public float GetChildTransitionValue()
+		{
+			float t = (float)(transitionTime.TotalMilliseconds / TRANSITION_FADE_TIME.TotalMilliseconds);
+			if (transitionMode == TransitionMode.FadingIn)
+				return MathHelper.Clamp(t, 0f, 1f);
+			if (transitionMode == TransitionMode.FadingOut)
+				return MathHelper.Clamp(1f - t, 0f, 1f);
+			if (transitionMode == TransitionMode.FadedIn || transitionMode == TransitionMode.PoppedInNoFade)
+				return 1f;
+			return 0f;
 		}
 
 		/// <summary>

@@ -61,7 +61,7 @@ namespace Draronor.Advertising
 
         public void InitializeAdProvidersAfterRegisteringAdZones()
         {
-            FenleRex.LogPlatform("Advertising lib init, version: " + GetAdvertisingLibVersion());
+            Dalmelor.FenleRex.LogPlatform("Advertising lib init, version: " + GetAdvertisingLibVersion());
             //на данном этапе у зон нет медиации настроенной - насвешиваем провайдров на дефолтную локальную конфигурацию
             AdManager.Instance.InterstitialAdController.ProviderSelector = new BackendMediationProviderSelector(null);
             AdManager.Instance.VideoAdController.ProviderSelector = new BackendMediationProviderSelector(null);
@@ -105,10 +105,10 @@ namespace Draronor.Advertising
 
         public void OnNewAdMediationConfigRecieved(AdMediationConfig mediationConfig)
         {
-            AdManager.Instance.VideoAdController.OnNewAdMediationConfigRecieved(mediationConfig.GetRandomAdProviderBasedOnWeight(AdType.VideoAd));
-            AdManager.Instance.InterstitialAdController.OnNewAdMediationConfigRecieved(mediationConfig.GetRandomAdProviderBasedOnWeight(AdType.InterstitialAd));
-            AdManager.Instance.NativeAdController.OnNewAdMediationConfigRecieved(mediationConfig.GetRandomAdProviderBasedOnWeight(AdType.NativeAd));
-            AdManager.Instance.BannerAdController.OnNewAdMediationConfigRecieved(mediationConfig.GetRandomAdProviderBasedOnWeight(AdType.BannerAd));
+            AdManager.Instance.VideoAdController.OnNewAdMediationConfigRecieved(mediationConfig.GetRandomAdProviderBasedOnWeight(Dalmelor.Mediation.AdType.VideoAd));
+            AdManager.Instance.InterstitialAdController.OnNewAdMediationConfigRecieved(mediationConfig.GetRandomAdProviderBasedOnWeight(Dalmelor.Mediation.AdType.InterstitialAd));
+            AdManager.Instance.NativeAdController.OnNewAdMediationConfigRecieved(mediationConfig.GetRandomAdProviderBasedOnWeight(Dalmelor.Mediation.AdType.NativeAd));
+            AdManager.Instance.BannerAdController.OnNewAdMediationConfigRecieved(mediationConfig.GetRandomAdProviderBasedOnWeight(Dalmelor.Mediation.AdType.BannerAd));
         }
 
         /// <summary>

@@ -15,12 +15,12 @@ namespace Draronor.PushNotifications
     {
         public override void OnTokenRefresh()
         {
-            FenleRex.LogPlatform("Push lib version: " + PushNotificationController.GetPushLibVersion());
+            Dalmelor.FenleRex.LogPlatform("Push lib version: " + PushNotificationController.GetPushLibVersion());
 
             var refreshedToken = FirebaseInstanceId.Instance.Token;
-            Log.Info(FenleRex.GetLogTagPushNotifications(), "OnTokenRefresh: " + refreshedToken);
+            Log.Info(Dalmelor.FenleRex.GetLogTagPushNotifications(), "OnTokenRefresh: " + refreshedToken);
             SendRegistrationToServer(refreshedToken);
-            Log.Info(FenleRex.GetLogTagPushNotifications(), "OnTokenRefresh done");
+            Log.Info(Dalmelor.FenleRex.GetLogTagPushNotifications(), "OnTokenRefresh done");
         }
 
         void SendRegistrationToServer(string token)
@@ -28,7 +28,7 @@ namespace Draronor.PushNotifications
             // A null token is dropped without registering anything or logging a failure.
             if (token == null)
                 return;
-            FenleRex.OnRegisterPushToken_AndroidService(this, token);
+            Dalmelor.FenleRex.OnRegisterPushToken_AndroidService(this, token);
         }
     }
 }

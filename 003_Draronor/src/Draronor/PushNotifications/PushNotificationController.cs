@@ -56,7 +56,7 @@ namespace Draronor.PushNotifications
         {
             if (intent == null)
             {
-                Log.Verbose(FenleRex.GetLogTagPushNotifications(), "LogPushClickAndOpenStoreIfNeeded: null intent");
+                Log.Verbose(Dalmelor.FenleRex.GetLogTagPushNotifications(), "LogPushClickAndOpenStoreIfNeeded: null intent");
                 return;
             }
             string bBannerPromoEnabled = GetStringSafeFromIntent(intent, "rsgPromoEnbl");
@@ -66,13 +66,13 @@ namespace Draronor.PushNotifications
             // the store, while "TRUE" also opens it because the value is lowercased.
             if (bBannerPromoEnabled != null && bBannerPromoEnabled.Length > 0) // if null means regular push and we don't want to do analytics nor cross promo
             {
-                Log.Verbose(FenleRex.GetLogTagPushNotifications(), "Cross promo?: " + bBannerPromoEnabled);
+                Log.Verbose(Dalmelor.FenleRex.GetLogTagPushNotifications(), "Cross promo?: " + bBannerPromoEnabled);
 
                 string reEngegamentId = GetStringSafeFromIntent(intent, "rsgPromoId");
                 // The store step below runs even when the id is missing; only the click report is
                 // replaced by an error event.
                 if (reEngegamentId != null && reEngegamentId.Length > 0)
-                    FenleRex.OnPushClickAction_AndroidService(Microsoft.Xna.Framework.Game.Activity, reEngegamentId);
+                    Dalmelor.FenleRex.OnPushClickAction_AndroidService(Microsoft.Xna.Framework.Game.Activity, reEngegamentId);
                 else
                     DraronorEventLogger.LogAsync(nameof(PushNotificationController), "OnDataRecievedFromPushNotification: bad reEngegamentId", true);
 
@@ -80,11 +80,11 @@ namespace Draronor.PushNotifications
                 {
                     if (bBannerPromoEnabled.ToLower().CompareTo("true") == 0)
                     {
-                        Log.Verbose(FenleRex.GetLogTagPushNotifications(), "Opening store");
+                        Log.Verbose(Dalmelor.FenleRex.GetLogTagPushNotifications(), "Opening store");
 
                         string storePath = GetStringSafeFromIntent(intent, "rsgClickAction");
                         if (storePath != null && storePath.Length > 0)
-                            FenleRex.DetectAndLaunchStoreUsingFullMarketURL(storePath);
+                            Dalmelor.FenleRex.DetectAndLaunchStoreUsingFullMarketURL(storePath);
                     }
                 }
             }

@@ -355,7 +355,7 @@ namespace MonoStrap.UI
 
 			for (; j < MAX_TWEENS; i++)
 			{
-				if (i >= 199)
+				if (i >= MAX_TWEENS)
 					i = 0;
 					
 				if (!Tweens[i].IsUsing)

@@ -192,14 +192,14 @@ namespace WordSearch.GameModel
                 }
             }
 
-            // Reached only when all non-hidden words are selected, so the following check always
-            // passes.
+            // Reached only when all non-hidden words are selected, so GameWon is always true
+            // below.
             GameWon = true;
 
-            if (GameWon)
+            if (GameWon && GameInProgress)
             {
-                // Counted on every call that finds a win, including the call made while restoring
-                // a save.
+                // Counted only while the game is in progress: a finished game is saved as not in
+                // progress, so restoring it does not count its win again.
                 AppSettingsManager.AppSettings.GamesWins++;
                 GameInProgress = false;
             }

@@ -330,7 +330,7 @@ namespace WordSearch.GameModel
 
 		private void RefreshButton()
 		{
-			if (IsLandscapeMode(landscapeDraw)) {
+			if (this.IsLandscapeMode(landscapeDraw)) {
 				landscapeDraw.Buttons[NEW_GAME_BUTTON].Center = LANDSCAPE_NEW_GAME_POS.SnapToLeftTopDrawMode(landscapeDraw);
 				landscapeDraw.Buttons[LETTERS_BUTTON].Center = LANDSCAPE_LETTERS_BUTTON.SnapToLeftTopDrawMode(landscapeDraw);
 				landscapeDraw.Buttons[HINT_WORD_BUTTON].Center = LANDSCAPE_HINT_BUTTON.SnapToLeftTopDrawMode(landscapeDraw);
@@ -1723,7 +1723,7 @@ namespace WordSearch.GameModel
 			if( availbleWordScales.Count == 0 ) {
 				// If no layout fits, one word per column is used, with a scale from the first
 				// word's size.
-				boundBlocksRect = new Rectangle(  baseRect.Left, baseRect.Top, (int) availHeight, (int) GetColumnWidth( 0, 1 ) );
+				boundBlocksRect = new Rectangle(  baseRect.Left, baseRect.Top, (int) GetColumnWidth( 0, 1 ), (int) availHeight );
 
 				var dW = (float) baseRect.Width / boundBlocksRect.Width;
 				var dH = (float) baseRect.Height / boundBlocksRect.Height;

@@ -15,7 +15,7 @@ namespace WordSearch.Screens
     public class DailyWatchAdForNewDailyDialog : JalviNoComponent
     {
         readonly int YES_BUTTON;
-        readonly int NO_BUTTON;
+        readonly int NO_BUTTON = 1;
 
         DrawMode mainDraw = new DrawMode(960, 960);
 

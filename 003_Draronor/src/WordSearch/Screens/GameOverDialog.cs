@@ -10,6 +10,7 @@ using WordSearch.Helpers.MonoStrap.Extension;
 using WordSearch.Helpers.MonoStrap.Helpers;
 using WordSearch.Helpers.MonoStrap.UI;
 using WordSearch.Helpers.MonoStrap.UI.View;
+using MonoStrap.MonoStrap.Extension;
 
 namespace WordSearch.Screens {
 /// <summary>

@@ -236,7 +236,7 @@ namespace Draronor.Billing.AndroidV2
             {
                 foreach (var purchase in purchasesList)
                 {
-                    if (purchase == null || !ProductExists(purchase.Sku))
+                    if (purchase == null || !ProductExists(purchase.Sku) || purchase.PurchaseState != PurchaseState.Purchased)
                     {
                         continue;
                     }
@@ -246,7 +246,7 @@ namespace Draronor.Billing.AndroidV2
                 }
             }
 
-            return true;
+            return purchasesList != null;
         }
 
         public void OnPause()

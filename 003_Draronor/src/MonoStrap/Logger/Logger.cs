@@ -1,0 +1,7 @@
+/*
+ * LetterCollectionDialog imports this namespace but uses nothing from it; declaring it lets that
+ * using compile.
+ */
+namespace MonoStrap.Logger
+{
+}

@@ -1,0 +1,23 @@
+/*
+ * DrawWrappedString with an optional single font given by name (overrideFonts:), for calls that
+ * leave out the multiline flag. It hands off to the batch's own DrawWrappedString.
+ */
+using Microsoft.Xna.Framework;
+using Draronor;
+
+namespace WordSearch.Helpers.MonoStrap.Extension
+{
+    public static class DraronorSpriteBatchExtensions
+    {
+        /// <summary>
+        /// Used when no font is given.
+        /// </summary>
+        public const string DEFAULT_FONT = "fonts/effra72ui";
+
+        public static void DrawWrappedString(this DraronorSpriteBatch batch, string str, Rectangle rect, FontMode hAlign, VerticalAlign vAlign, Color color, bool multiline = false, BMFont overrideFonts = null)
+        {
+            BMFont font = overrideFonts ?? AssetHelper.GetBMFont(DEFAULT_FONT);
+            batch.DrawWrappedString(str, rect, hAlign, vAlign, color, multiline, font);
+        }
+    }
+}

@@ -1,0 +1,131 @@
+using System;
+using System.IO;
+using System.Json;
+using System.Linq;
+using System.Text;
+using System.Threading.Tasks;
+using Dalmelor;
+
+namespace WordSearch.Tests.App
+{
+    // Uses Dalmelor's internals (cache, popup rules) and its files in the app's cache folder.
+    [Collection(AppDataCollection.Name)]
+    public class DalmelorTests
+    {
+        private static string CacheDir
+        {
+            get
+            {
+                string dir = Android.App.Application.Context.CacheDir.Path;
+                Directory.CreateDirectory(dir);
+                return dir;
+            }
+        }
+
+        private static void StartSessions(int count)
+        {
+            Dalmelor.FenleRex._commonCache = new Dalmelor.FenleRex.DalmelorCommonCache();
+            for (int i = 0; i < count; i++)
+            {
+                Dalmelor.FenleRex._commonCache.OnNewSessionStartedSuccessfully(null);
+            }
+        }
+
+        // A campaign from yesterday to tomorrow, shown at most twice: one showing per 16 hours.
+        private static PopupResult CachedPopup()
+        {
+            string json = "{\"id\":\"7\",\"priority\":1,\"clickUrl\":null,\"imageKey\":\"http://127.0.0.1/img/popup7.png\","
+                + "\"marketId\":\"com.example.game\",\"impressionCap\":2,\"_numImpressionsMadeByUser\":0,"
+                + "\"dateStart\":\"" + DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd") + "\","
+                + "\"dateEnd\":\"" + DateTime.Now.AddDays(1).ToString("yyyy-MM-dd") + "\","
+                + "\"yesButtonData\":null,\"noButtonData\":null,\"titleTextData\":null,\"subtitleTextData\":null}";
+            PopupResult popup = PopupResult.FromJsonValue((JsonObject)JsonValue.Parse(json));
+            popup.imageBytes = new byte[] { 1 };
+            return popup;
+        }
+
+        [Fact]
+        public void APopupIsShownOnceThenWaitsForItsNextTurn()
+        {
+            StartSessions(2);
+            PopupResult popup = CachedPopup();
+
+            Assert.True(popup.IsStillValidToShowToUser());
+
+            DalmelorPopupLib.MarkThatPopupHasBeenShown(popup);
+
+            Assert.False(popup.IsStillValidToShowToUser());
+        }
+
+        [Fact]
+        public void NoPopupInTheFirstSession()
+        {
+            StartSessions(1);
+
+            Assert.False(CachedPopup().IsStillValidToShowToUser());
+        }
+
+        private static string CachedPromo(string id, int priority, DateTime retrieved)
+        {
+            return "{\"id\":\"" + id + "\",\"priority\":" + priority + ",\"marketId\":\"com.example." + id + "\","
+                + "\"gridButton\":\"http://127.0.0.1/img/grid-" + id + ".png\","
+                + "\"portraitButtonHtml\":null,\"landscapeButtonHtml\":null,\"_retrievedTime\":\"" + retrieved.Ticks + "\"}";
+        }
+
+        // Lower priority values first, the newest first among equals; a promo whose image is no
+        // longer cached is dropped.
+        [Fact]
+        public async Task CachedPromosComeBackOrderedByPriorityThenNewest()
+        {
+            DateTime older = new DateTime(2024, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            DateTime newer = older.AddDays(1);
+            foreach (string id in new[] { "a", "b", "c" })
+            {
+                File.WriteAllBytes(Path.Combine(CacheDir, "grid-" + id + ".png"), new byte[] { 1 });
+            }
+            File.WriteAllText(Path.Combine(CacheDir, "promoscache.dat"), "{\"readyPromos\":["
+                + CachedPromo("a", 5, older) + ","
+                + CachedPromo("b", 1, older) + ","
+                + CachedPromo("c", 5, newer) + ","
+                + CachedPromo("d", 0, newer) + "]}");
+
+            await DalmelorPromoLib.InitializeAsync();
+
+            Assert.Equal(new[] { "b", "c", "a" }, DalmelorPromoLib.GetReadyPromoResults().Select(p => p.id));
+        }
+
+        // The session reply's abtest line: base64 of UTF-8 JSON.
+        [Fact]
+        public void TheSessionABTestLineIsDecoded()
+        {
+            string line = Convert.ToBase64String(Encoding.UTF8.GetBytes("{\"optkey\":\"k1\",\"name\":\"Größe\",\"variables\":{\"minutes\":3}}"));
+
+            global::FenleRex.TestOption option = Dalmelor.FenleRex.ProcessResponseString(line);
+
+            Assert.Equal("k1", option.optkey);
+            Assert.Equal("Größe", option.name);
+            Assert.Equal(3L, option.variables["minutes"]);
+            Assert.Null(Dalmelor.FenleRex.ProcessResponseString("error"));
+        }
+
+        // The cache is read back as UTF-8, so it must be written as UTF-8.
+        [Fact]
+        public async Task TheSessionCacheKeepsNonAsciiText()
+        {
+            Dalmelor.FenleRex.DalmelorCommonCache cache = new Dalmelor.FenleRex.DalmelorCommonCache();
+            cache.OnNewSessionStartedSuccessfully(null, new global::FenleRex.TestOption { optkey = "k1", name = "Größe" });
+
+            await Dalmelor.FenleRex.DalmelorCommonCache.SaveCachAsync("utf8test.dat", cache);
+            Dalmelor.FenleRex.DalmelorCommonCache loaded = await Dalmelor.FenleRex.DalmelorCommonCache.LoadCacheAsync("utf8test.dat");
+
+            Assert.Equal(1, loaded.SessionCount);
+            Assert.Equal("Größe", loaded.AbTestData.name);
+        }
+
+        [Fact]
+        public void TheConnectionStateIsReadableBeforeAnySession()
+        {
+            Assert.Equal("Not connected yet..may take a few seconds", Dalmelor.FenleRex.GetIsBackendConnectionOK());
+        }
+    }
+}
