@@ -26,13 +26,14 @@ namespace WordSearch
         {
             AssetsConsts.Loading.CompanyLogo, AssetsConsts.Loading.LogoLandscape, AssetsConsts.Loading.ProgressBackground,
             AssetsConsts.Loading.ProgressLeft, AssetsConsts.Loading.ProgressMiddle, AssetsConsts.Loading.ProgressRight,
+            "gamemodel/background0",
         };
 
         private static readonly string[] Textures =
         {
             "mainmenu/newgame", "mainmenu/continue", "mainmenu/settings", "mainmenu/ratebutton", "mainmenu/btn-no-ads",
             "mainmenu/dailyoverlay", "mainmenu/newgameoverlay", "mainmenu/lettercircle",
-            "gamemodel/topbar", "gamemodel/background0", "gamemodel/lettercircle", "gamemodel/bottombar", "gamemodel/leftbar",
+            "gamemodel/topbar", "gamemodel/lettercircle", "gamemodel/bottombar", "gamemodel/leftbar",
             "gamemodel/top", "gamemodel/hidenstar", "gamemodel/mainmenubutton",
             "fonts/letters", "ads_crosspromo/defaultgrid", "ads_crosspromo/gridglow", "hint/icn-hint", "closebutton", "backbutton",
         };
@@ -50,6 +51,8 @@ namespace WordSearch
             "gameover/progressbaroverlay", "gameover/questionbutton", "gameover/startooltip", "gameover/lettertooltip",
             "gameover/newgamebutton", "gameover/adbutton", "gameover/closebutton", "gameover/dailydialog",
             "hint/dialog-hint", "newgame/dialog", "newgame/menubutton", "newgame/resumebutton",
+            "ads_crosspromo/dialog_landscape", "ads_crosspromo/dialog_portrait", "ads_crosspromo/arrowleft",
+            "ads_crosspromo/arrowright", "ads_crosspromo/playbutton", "ads_popup/dialog",
         };
 
         private static readonly string[] Fonts =
