@@ -149,31 +149,37 @@ namespace Android.App
     {
         public static void CallActivityOnCreate(Activity activity, Bundle icicle)
         {
+            AppData.Print("Activity", "OnCreate " + activity.GetType().Name);
             activity.PerformCreate(icicle);
         }
 
         public static void CallActivityOnStart(Activity activity)
         {
+            AppData.Print("Activity", "OnStart " + activity.GetType().Name);
             activity.PerformStart();
         }
 
         public static void CallActivityOnResume(Activity activity)
         {
+            AppData.Print("Activity", "OnResume " + activity.GetType().Name);
             activity.PerformResume();
         }
 
         public static void CallActivityOnPause(Activity activity)
         {
+            AppData.Print("Activity", "OnPause " + activity.GetType().Name);
             activity.PerformPause();
         }
 
         public static void CallActivityOnStop(Activity activity)
         {
+            AppData.Print("Activity", "OnStop " + activity.GetType().Name);
             activity.PerformStop();
         }
 
         public static void CallActivityOnDestroy(Activity activity)
         {
+            AppData.Print("Activity", "OnDestroy " + activity.GetType().Name);
             activity.PerformDestroy();
         }
     }
@@ -413,6 +419,7 @@ namespace Android.App
             {
                 AlertDialog dialog = new AlertDialog(title, new Dictionary<DialogButtonType, string>(labels),
                     new Dictionary<DialogButtonType, EventHandler<DialogClickEventArgs>>(handlers));
+                dialog.View = view;
                 dialog.Show();
                 return dialog;
             }
@@ -513,6 +520,7 @@ namespace Android.App
             lock (alarms)
             {
                 Cancel(operation);
+                triggerTimes[operation] = triggerAtMillis;
                 Timer timer = null;
                 timer = new Timer(_ => Fire(operation, timer));
                 alarms[operation] = timer;

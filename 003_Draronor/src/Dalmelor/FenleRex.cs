@@ -347,17 +347,19 @@ namespace Dalmelor
                 }
             }
             // Every field takes the same side of the choice, so all requests go to a single
-            // server.
-            SESSION_URL = useTestServer ? URLsTestServer.SESSION_URL : URLsProductionServer.SESSION_URL;
-            ADREQ_URL = useTestServer ? URLsTestServer.ADREQ_URL : URLsProductionServer.ADREQ_URL;
-            PROMO_REQUEST_URL = useTestServer ? URLsTestServer.PROMO_REQUEST_URL : URLsProductionServer.PROMO_REQUEST_URL;
-            PROMO_LOG_URL = useTestServer ? URLsTestServer.PROMO_LOG_URL : URLsProductionServer.PROMO_LOG_URL;
-            POPUP_REQUEST_URL = useTestServer ? URLsTestServer.POPUP_REQUEST_URL : URLsProductionServer.POPUP_REQUEST_URL;
-            POPUP_LOG_URL = useTestServer ? URLsTestServer.POPUP_LOG_URL : URLsProductionServer.POPUP_LOG_URL;
-            PUSH_TOKEN_REGISTER_URL = useTestServer ? URLsTestServer.PUSH_TOKEN_REGISTER_URL : URLsProductionServer.PUSH_TOKEN_REGISTER_URL;
-            PUSH_LOG_URL = useTestServer ? URLsTestServer.PUSH_LOG_URL : URLsProductionServer.PUSH_LOG_URL;
+            // server. The production base is the ADSERVICE_URL setting when it is set; the paths
+            // are the same in both sets.
+            string productionBase = Environment.GetEnvironmentVariable("ADSERVICE_URL") ?? "https://data.adservice.example";
+            SESSION_URL = useTestServer ? URLsTestServer.SESSION_URL : productionBase + "/session";
+            ADREQ_URL = useTestServer ? URLsTestServer.ADREQ_URL : productionBase + "/adrequest";
+            PROMO_REQUEST_URL = useTestServer ? URLsTestServer.PROMO_REQUEST_URL : productionBase + "/promo";
+            PROMO_LOG_URL = useTestServer ? URLsTestServer.PROMO_LOG_URL : productionBase + "/promolog";
+            POPUP_REQUEST_URL = useTestServer ? URLsTestServer.POPUP_REQUEST_URL : productionBase + "/popup";
+            POPUP_LOG_URL = useTestServer ? URLsTestServer.POPUP_LOG_URL : productionBase + "/popuplog";
+            PUSH_TOKEN_REGISTER_URL = useTestServer ? URLsTestServer.PUSH_TOKEN_REGISTER_URL : productionBase + "/push/register";
+            PUSH_LOG_URL = useTestServer ? URLsTestServer.PUSH_LOG_URL : productionBase + "/push/log";
 
-            MEDIATION_LOG_URL_V1 = useTestServer ? URLsTestServer.MEDIATION_LOG_URL_V1 : URLsProductionServer.MEDIATION_LOG_URL_V1;
+            MEDIATION_LOG_URL_V1 = useTestServer ? URLsTestServer.MEDIATION_LOG_URL_V1 : productionBase + "/mediation/v1/log";
         }
 
         /// <summary>
@@ -448,6 +450,9 @@ namespace Dalmelor
                 FenleRex.abTestId = abTestId;
                 IsSessionReady = false;
                 RefreshTime = BANNER_AD_REQUEST_DEFAULT_REFRESH_TIME;
+                // The worker starts this session, so the next one is due in 12 hours, not at the
+                // first Activated.
+                _timeWhenToForceStartNewSession = GetNextTimeAtWhichToRestartSession();
 
                 //it is critical that we don't block the calling thread which is the game thread, therefore we perform thing inside a worker thread
 
@@ -1404,9 +1409,8 @@ namespace Dalmelor
         #endregion
 
         /// <summary>
-        /// Starts at the time the class is initialized. The first OnAppActivated therefore always
-        /// finds a restart pending and sends its own session start, separate from the one
-        /// Initialize starts.
+        /// Initialize sets it 12 hours past the session its worker starts; the first OnAppActivated
+        /// after that time sends a new session start.
         /// </summary>
         private static DateTime _timeWhenToForceStartNewSession = DateTime.Now;
 

@@ -25,6 +25,10 @@ namespace Draronor
 
         AlertDialog.Builder builder;
         /// <summary>
+        /// The dialog on screen; Hide dismisses it.
+        /// </summary>
+        AlertDialog dialog;
+        /// <summary>
         /// Index-aligned with inputLabels; rebuilt on every Show.
         /// </summary>
         List<EditText> inputEditTexts;
@@ -64,6 +68,7 @@ namespace Draronor
                 return;
 
             visible = false;
+            dialog.Dismiss();
         }
 
         public override void Show()
@@ -145,7 +150,7 @@ namespace Draronor
             }
 
             builder.SetView(layout);
-            builder.Show();
+            dialog = builder.Show();
 
             this.visible = true;
         }

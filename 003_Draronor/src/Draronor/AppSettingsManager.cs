@@ -28,6 +28,11 @@ namespace Draronor
 
         private static IAppSettings _appSettings;
 
+        /// <summary>
+        /// The score managers keep their local scores in CurrentGameData, beside the game's keys.
+        /// </summary>
+        private static readonly List<IAppSettings> _scoreManagers = new List<IAppSettings>();
+
         public static AppSettings AppSettings { get; set; }
 
         public static DraronorSettings DraronorSettings { get; set; }
@@ -39,6 +44,20 @@ namespace Draronor
         public static void RegisterAppSettings(IAppSettings appSettings)
         {
             _appSettings = appSettings;
+        }
+
+        /// <summary>
+        /// Hands a new score manager the scores saved before; every later save stores its list
+        /// again.
+        /// </summary>
+        public static void RegisterScoreManager(IAppSettings scoreManager)
+        {
+            lock (_lock)
+            {
+                _scoreManagers.Add(scoreManager);
+                if (AppSettings != null)
+                    scoreManager.LoadSettings(AppSettings.CurrentGameData);
+            }
         }
 
         /// <summary>
@@ -67,6 +86,9 @@ namespace Draronor
                         DraronorEventLogger.Debug(Tag, "game data not saved: " + e.Message);
                     }
                 }
+
+                foreach (IAppSettings scoreManager in _scoreManagers)
+                    scoreManager.SaveSettings(AppSettings.CurrentGameData);
 
                 string s = GameSerializationData.SerializeToString();
                 if (s == null)

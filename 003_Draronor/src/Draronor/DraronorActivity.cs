@@ -75,6 +75,8 @@ namespace Draronor
         protected override void OnPause()
         {
             base.OnPause();
+            // The app may be ended while it is in the background, so the game is saved on leaving.
+            AppSettingsManager.SaveSettings();
             lifecycleListeners.ForEach(l => l.OnPause());
         }
 

@@ -20,7 +20,8 @@ namespace Draronor
         static string GAME_NAME = "NOT_SET";
         static string GAME_VERSION = "NOT_SET";
 
-        const string MetricsServerAddress = "http://metrics-collector.example/metrics-collection-endpoint";
+        // The collector's host; the METRICS_URL environment variable points it elsewhere.
+        static readonly string MetricsServerAddress = (Environment.GetEnvironmentVariable("METRICS_URL") ?? "http://metrics-collector.example") + "/metrics-collection-endpoint";
         const string HttpMethod = "POST";
         const string ContentType = "application/json";
 
@@ -190,6 +191,7 @@ namespace Draronor
             {
                 tempMessageList.AddRange(enquedMessages);
                 enquedMessages.Clear();
+                MessageLogCounter = 0;
             }
 
             JsonObject bodyJO = new JsonObject();

@@ -82,14 +82,14 @@ namespace Draronor
         {
             try
             {
-                // The toast runs on a separate task and the handler waits for it; any failure is
-                // swallowed.
+                // The toast runs on a separate task whose message loop does not return, so the
+                // handler waits 3 s for it, the time the toast is seen; any failure is swallowed.
                 var t = new System.Threading.Tasks.Task(() =>
                 {
                     ShowMessageAction(text);
                 });
                 t.Start();
-                t.Wait();
+                t.Wait(3000);
             }
             catch(Exception e)
             {
@@ -108,7 +108,6 @@ namespace Draronor
                 Toast.MakeText(_crashReporterAppActivity, text, ToastLength.Long).Show();
 
                 Looper.Loop();
-                Java.Lang.Thread.Sleep(3000);
             }
             catch (Exception e)
             {

@@ -63,6 +63,8 @@ namespace Draronor
 		private static TimeSpan SAVE_TIMEOUT = TimeSpan.FromMilliseconds(6000);
 		private static TimeSpan LOAD_TIMEOUT = TimeSpan.FromMilliseconds(6000);
 		private const int MAX_LOCAL_SCORES = 25;
+		// The leaderboard server; the LEADERBOARD_URL environment variable points it elsewhere.
+		private static readonly string LEADERBOARD_URL = Environment.GetEnvironmentVariable("LEADERBOARD_URL") ?? "https://leaderboard.example";
 
 		private static Random rand = new Random();
 
@@ -181,9 +183,9 @@ namespace Draronor
 			try {
 				string url;
 				if (rankMode) {
-					url = "https://leaderboard.example/ranks?game=" + gameName + "&nonce=" + (((DateTime.Now.Ticks/10000)%100000)).ToString();
+					url = LEADERBOARD_URL + "/ranks?game=" + gameName + "&nonce=" + (((DateTime.Now.Ticks/10000)%100000)).ToString();
 				} else {
-					url = "https://leaderboard.example/scores?game=" + gameName + "&nonce=" + (((DateTime.Now.Ticks/10000)%100000)).ToString();
+					url = LEADERBOARD_URL + "/scores?game=" + gameName + "&nonce=" + (((DateTime.Now.Ticks/10000)%100000)).ToString();
 				}
 				if (weekly) {
 					url += "&mode=weekly";
@@ -217,7 +219,7 @@ namespace Draronor
 			globalTopIndex = Math.Max(0, topIndex);
 			globalPlayerId = playerId;
 			try {
-				string url = "https://leaderboard.example/periodicranks?game=" + gameName + "&nonce=" + (((DateTime.Now.Ticks/10000)%100000)).ToString();
+				string url = LEADERBOARD_URL + "/periodicranks?game=" + gameName + "&nonce=" + (((DateTime.Now.Ticks/10000)%100000)).ToString();
 				if (mode == PeriodicMode.Weekly) {
 					url += "&mode=periodic_weekly";
 				} else if (mode == PeriodicMode.Monthly) {
@@ -314,7 +316,7 @@ namespace Draronor
 
 			if (online) {
 				try {
-					HttpWebRequest req = WebRequest.Create("https://leaderboard.example/scoresubmit?nonce=" + (((DateTime.Now.Ticks/10000)%100000)).ToString()) as HttpWebRequest;
+					HttpWebRequest req = WebRequest.Create(LEADERBOARD_URL + "/scoresubmit?nonce=" + (((DateTime.Now.Ticks/10000)%100000)).ToString()) as HttpWebRequest;
 					req.Method = "POST";
 					req.ContentType = "application/x-www-form-urlencoded";
 
@@ -371,7 +373,7 @@ namespace Draronor
 			string scoreStr = string.Join(",", scoreParts);
 
 			try {
-				HttpWebRequest req = WebRequest.Create("https://leaderboard.example/periodicsubmit?nonce=" + (((DateTime.Now.Ticks/10000)%100000)).ToString()) as HttpWebRequest;
+				HttpWebRequest req = WebRequest.Create(LEADERBOARD_URL + "/periodicsubmit?nonce=" + (((DateTime.Now.Ticks/10000)%100000)).ToString()) as HttpWebRequest;
 				req.Method = "POST";
 				req.ContentType = "application/x-www-form-urlencoded";
 
@@ -461,7 +463,7 @@ namespace Draronor
 			try {
 				LoadingRankingRecord = true;
 
-				string url = "https://leaderboard.example/scores?game=" + gameName + "&nonce=" + (((DateTime.Now.Ticks/10000)%100000)).ToString();
+				string url = LEADERBOARD_URL + "/scores?game=" + gameName + "&nonce=" + (((DateTime.Now.Ticks/10000)%100000)).ToString();
 				if (playerId != null) {
 					url += "&playerid=" + WebUtility.UrlEncode(playerId);
 				}

@@ -186,6 +186,7 @@ namespace Draronor
             {
                 manager = new HighScoreManager(name, rankMode);
                 ScoreManagers[name] = manager;
+                AppSettingsManager.RegisterScoreManager(manager);
             }
             return manager;
         }

@@ -146,6 +146,8 @@ namespace SimpleWordSearch
 		{
 			base.OnBackButton();
 			
+			// The process ends at once, so the settings and the game in progress are saved first.
+			Draronor.AppSettingsManager.SaveSettings();
 			var activity = MainActivity.Current as Activity;
 			activity.Finish();
 			JavaSystem.Exit(0);

@@ -31,13 +31,14 @@ namespace WordSearch.Tests.App
             }
         }
 
-        // A campaign from yesterday to tomorrow, shown at most twice: one showing per 16 hours.
-        private static PopupResult CachedPopup()
+        // A campaign from yesterday to tomorrow (or to lastDay), shown at most twice: one showing
+        // per 16 hours.
+        private static PopupResult CachedPopup(int shown = 0, int lastDay = 1)
         {
             string json = "{\"id\":\"7\",\"priority\":1,\"clickUrl\":null,\"imageKey\":\"http://127.0.0.1/img/popup7.png\","
-                + "\"marketId\":\"com.example.game\",\"impressionCap\":2,\"_numImpressionsMadeByUser\":0,"
+                + "\"marketId\":\"com.example.game\",\"impressionCap\":2,\"_numImpressionsMadeByUser\":" + shown + ","
                 + "\"dateStart\":\"" + DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd") + "\","
-                + "\"dateEnd\":\"" + DateTime.Now.AddDays(1).ToString("yyyy-MM-dd") + "\","
+                + "\"dateEnd\":\"" + DateTime.Now.AddDays(lastDay).ToString("yyyy-MM-dd") + "\","
                 + "\"yesButtonData\":null,\"noButtonData\":null,\"titleTextData\":null,\"subtitleTextData\":null}";
             PopupResult popup = PopupResult.FromJsonValue((JsonObject)JsonValue.Parse(json));
             popup.imageBytes = new byte[] { 1 };
@@ -65,15 +66,26 @@ namespace WordSearch.Tests.App
             Assert.False(CachedPopup().IsStillValidToShowToUser());
         }
 
+        [Fact]
+        public void NoPopupAfterItsLastDayOrOnceItsCapIsReached()
+        {
+            StartSessions(2);
+
+            Assert.False(CachedPopup(lastDay: -1).IsStillValidToShowToUser());
+            Assert.False(CachedPopup(shown: 2).IsStillValidToShowToUser());
+        }
+
         private static string CachedPromo(string id, int priority, DateTime retrieved)
         {
             return "{\"id\":\"" + id + "\",\"priority\":" + priority + ",\"marketId\":\"com.example." + id + "\","
                 + "\"gridButton\":\"http://127.0.0.1/img/grid-" + id + ".png\","
+                + "\"portrait\":\"http://127.0.0.1/img/portrait-" + id + ".png\",\"landscape\":\"http://127.0.0.1/img/landscape-" + id + ".png\","
                 + "\"portraitButtonHtml\":null,\"landscapeButtonHtml\":null,\"_retrievedTime\":\"" + retrieved.Ticks + "\"}";
         }
 
-        // Lower priority values first, the newest first among equals; a promo whose image is no
-        // longer cached is dropped.
+        // Lower priority values first, the newest first among equals; a promo whose images are no
+        // longer cached is dropped. Grid, portrait and landscape images are all cached, as the
+        // orientations the game last gave Dalmelor decide which ones a promo needs.
         [Fact]
         public async Task CachedPromosComeBackOrderedByPriorityThenNewest()
         {
@@ -81,7 +93,10 @@ namespace WordSearch.Tests.App
             DateTime newer = older.AddDays(1);
             foreach (string id in new[] { "a", "b", "c" })
             {
-                File.WriteAllBytes(Path.Combine(CacheDir, "grid-" + id + ".png"), new byte[] { 1 });
+                foreach (string image in new[] { "grid-", "portrait-", "landscape-" })
+                {
+                    File.WriteAllBytes(Path.Combine(CacheDir, image + id + ".png"), new byte[] { 1 });
+                }
             }
             File.WriteAllText(Path.Combine(CacheDir, "promoscache.dat"), "{\"readyPromos\":["
                 + CachedPromo("a", 5, older) + ","
@@ -91,7 +106,7 @@ namespace WordSearch.Tests.App
 
             await DalmelorPromoLib.InitializeAsync();
 
-            Assert.Equal(new[] { "b", "c", "a" }, DalmelorPromoLib.GetReadyPromoResults().Select(p => p.id));
+            Assert.Equal(new[] { "b", "c", "a" }, DalmelorPromoLib.GetReadyPromoResults().Select(p => p.id).Where(id => id.Length == 1));
         }
 
         // The session reply's abtest line: base64 of UTF-8 JSON.

@@ -121,6 +121,7 @@ namespace Draronor.PushNotifications
                 builder.SetCancelable(false);
                 builder.SetTitle("Google play services not supported, game may not work as expected: " + googleAPI.GetErrorString(resultCode));
                 builder.SetPositiveButton("OK", (object dialog, DialogClickEventArgs whichButton) => { });
+                builder.Show();
                 return false;
             }
 

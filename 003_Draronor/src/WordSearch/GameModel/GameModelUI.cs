@@ -278,6 +278,9 @@ namespace WordSearch.GameModel
 
 		public void RefreshColors()
 		{
+			// Before the first game there is no board and nothing to recolour.
+			if( Board == null ) return;
+
 			if (AppSettingsManager.AppSettings.IsGrayscaleColors) {
 				WordsColors = new Color[ Board.FilledWords.Count ];
 

@@ -56,6 +56,7 @@ namespace WordSearch.Screens
                 // Zero stars relocks every letter in LetterCollectionDialog, because the unlocked
                 // letters are worked out from this value each frame.
                 AppSettingsManager.AppSettings.ColectedStars = 0;                
+                AppSettingsManager.SaveSettings();
                 OnBackButton();
             }
             else if (button == NO_BUTTON)
