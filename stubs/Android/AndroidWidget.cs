@@ -222,6 +222,20 @@ namespace Android.Webkit
 
         public string Url { get; private set; }
 
+        /// <summary>
+        /// Prints each change, so that a run shows the page being shown and hidden.
+        /// </summary>
+        public override ViewStates Visibility
+        {
+            get { return base.Visibility; }
+            set
+            {
+                if (value != base.Visibility)
+                    AppData.Print("WebView", (value == ViewStates.Visible ? "shown: " : "hidden: ") + Url);
+                base.Visibility = value;
+            }
+        }
+
         public WebSettings Settings
         {
             get { return settings; }

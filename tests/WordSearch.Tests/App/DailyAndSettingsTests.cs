@@ -111,16 +111,20 @@ namespace WordSearch.Tests.App
                 game.Reset();
                 game.Tap(game.Menu, SettingsButton);
                 SettingsDialog settings = Assert.IsType<SettingsDialog>(game.Menu.ActiveChild);
-                game.Tap(settings, SoundToggle);
-                game.Tap(settings, TimerToggle);
-                game.Tap(settings, GrayscaleButton);
+                void TapThenRestart(int button)
+                {
+                    game.Tap(settings, button);
+                    AppSettingsManager.LoadSettings();
+                }
+
+                TapThenRestart(SoundToggle);
+                Assert.False(AppSettingsManager.DraronorSettings.SFXEnabled);
+                TapThenRestart(TimerToggle);
+                Assert.False(AppSettingsManager.AppSettings.ShowTimer);
+                TapThenRestart(GrayscaleButton);
+                Assert.True(AppSettingsManager.AppSettings.IsGrayscaleColors);
                 game.Tap(settings, CloseButton);
                 Assert.Null(game.Menu.ActiveChild);
-
-                AppSettingsManager.LoadSettings();
-                Assert.False(AppSettingsManager.DraronorSettings.SFXEnabled);
-                Assert.False(AppSettingsManager.AppSettings.ShowTimer);
-                Assert.True(AppSettingsManager.AppSettings.IsGrayscaleColors);
 
                 // Later, over a game with grey lines: closing recolours them.
                 game.Tap(game.Menu, NewGameButton);
@@ -129,16 +133,14 @@ namespace WordSearch.Tests.App
                 game.Tap(game.Model, NewGameButton);
                 game.FinishTransitions();
                 game.Tap(game.Menu, SettingsButton);
-                game.Tap(settings, SoundToggle);
-                game.Tap(settings, TimerToggle);
-                game.Tap(settings, ColorButton);
+                TapThenRestart(SoundToggle);
+                Assert.True(AppSettingsManager.DraronorSettings.SFXEnabled);
+                TapThenRestart(TimerToggle);
+                Assert.True(AppSettingsManager.AppSettings.ShowTimer);
+                TapThenRestart(ColorButton);
+                Assert.False(AppSettingsManager.AppSettings.IsGrayscaleColors);
                 game.Tap(settings, CloseButton);
                 Assert.Contains(LineColors(game.Model), c => c.R != c.G || c.G != c.B);
-
-                AppSettingsManager.LoadSettings();
-                Assert.True(AppSettingsManager.DraronorSettings.SFXEnabled);
-                Assert.True(AppSettingsManager.AppSettings.ShowTimer);
-                Assert.False(AppSettingsManager.AppSettings.IsGrayscaleColors);
             });
         }
 
@@ -157,6 +159,7 @@ namespace WordSearch.Tests.App
             {
                 game.Reset();
                 AppSettingsManager.AppSettings.ColectedStars = 12;
+                AppSettingsManager.SaveSettings();
                 game.Tap(game.Menu, SettingsButton);
                 JalviNoComponent settings = game.Menu.ActiveChild;
 

@@ -136,9 +136,9 @@ namespace WordSearch.Tests.App
     }
 
     // The game put together as SimpleWordSearchGame does it (loading screen, "mainMenu",
-    // "gameModel" as the settings' game data, the ad server library the screens ask), without the
-    // activity it needs for the daily reminder, so with a plain activity for the ad server library.
-    // Frames are run one by one with a chosen frame time.
+    // "gameModel" as the settings' game data, the ad server library the screens ask), less the
+    // daily reminder, which needs the launcher activity; the ad server library gets a plain
+    // activity. Frames are run one by one with a chosen frame time.
     internal class HostGame : JalviNo
     {
         public readonly MainMenu Menu;
@@ -162,15 +162,20 @@ namespace WordSearch.Tests.App
             AppSettingsManager.RegisterAppSettings(Model);
             AppSettingsManager.LoadSettings();
 
-            DalmelorInitializer.PrepareForInitialization()
-                .SetApplicationKeyGooglePlayServerProduction("test")
-                .SetSupportedOrientations(DisplayOrientation.Portrait | DisplayOrientation.LandscapeLeft)
-                .SetLoadAdsPromoGrid()
-                .SetLoadAdsPopup()
-                .SetAndroidActivity(new Activity())
-                .SetHandlerNewSessionStarted(() => { })
-                .SetHandlerMediationLoaded(config => { })
-                .FinishInitialization();
+            // The ad server library is started once per process; one another test started is
+            // left as it is.
+            if (!Dalmelor.FenleRex.WasInitialized)
+            {
+                DalmelorInitializer.PrepareForInitialization()
+                    .SetApplicationKeyGooglePlayServerProduction("test")
+                    .SetSupportedOrientations(DisplayOrientation.Portrait | DisplayOrientation.LandscapeLeft)
+                    .SetLoadAdsPromoGrid()
+                    .SetLoadAdsPopup()
+                    .SetAndroidActivity(new Activity())
+                    .SetHandlerNewSessionStarted(() => { })
+                    .SetHandlerMediationLoaded(config => { })
+                    .FinishInitialization();
+            }
             Dalmelor.FenleRex.SetupDalmelorParamsForGame(h => Activated += h, h => Deactivated += h);
 
             // A phone held upright, in the shape of the 960x1600 main menu.
@@ -211,7 +216,8 @@ namespace WordSearch.Tests.App
         }
 
         // Makes the device and initializes the game and its screens, with every asset loaded
-        // first (the loading screen's frames are not under test), then runs frames until the loading screen has moved on to the main menu.
+        // first (the loading screen's progress is not under test), then runs frames until the
+        // loading screen has moved on to the main menu.
         public void Start()
         {
             RunOneFrame();
@@ -353,15 +359,13 @@ namespace WordSearch.Tests.App
             }
         }
 
-        // Where a board cell shows in the window: GameModelUI centres the board in its board
-        // rectangle with a 76-unit pitch, portrait showing it transposed, and the draw mode maps
-        // game units to the window.
+        // Where a board cell shows in the upright window: GameModelUI centres the board in
+        // PORTRAIT_RECT with a 76-unit pitch, transposed, and the draw mode maps game units to the
+        // window.
         public Vector2 CellOnScreen(GridPoint point)
         {
-            bool landscape = Model.DrawMode == Model.landscapeDraw;
-            Rectangle rect = landscape ? GameModelUI.LANDSCAPE_RECT : GameModelUI.PORTRAIT_RECT;
-            Vector2 first = rect.Center.ToVector2() - new Vector2(Model.Board.Cols, Model.Board.Rows) * 38 + new Vector2(38);
-            Vector2 cell = first + (landscape ? new Vector2(point.X, point.Y) : new Vector2(point.Y, point.X)) * 76;
+            Vector2 first = GameModelUI.PORTRAIT_RECT.Center.ToVector2() - new Vector2(Model.Board.Cols, Model.Board.Rows) * 38 + new Vector2(38);
+            Vector2 cell = first + new Vector2(point.Y, point.X) * 76;
             return cell * Model.DrawMode.Scale + Model.DrawMode.Translate;
         }
 
