@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Draronor;
 using GameCore;
+using Microsoft.Xna.Framework;
 using WordSearch.GameModel;
 using WordSearch.Screens;
 
@@ -15,6 +17,8 @@ namespace WordSearch.Tests.App
         private const int NewGameButton = 0;
         private const int SettingsButton = 2;
         private const int DailyButton = 3;
+        private const int BackButton = 0;
+        private const int ContinueButton = 0;
         private const int YesButton = 0;
         private const int NoButton = 1;
 
@@ -67,7 +71,7 @@ namespace WordSearch.Tests.App
                 AppSettingsManager.AppSettings.DailyPuzzleIndex = 0;
                 game.Tap(game.Menu, NewGameButton);
                 game.WaitForBoard();
-                game.Tap(game.Model, NewGameButton);
+                game.Tap(game.Model, BackButton);
                 game.FinishTransitions();
                 Assert.Equal("Hot Summer", game.Menu.DrawMode.Buttons[DailyButton].Caption.Trim());
 
@@ -89,7 +93,7 @@ namespace WordSearch.Tests.App
                 Assert.True(game.Model.GameWon);
                 game.StepFor(TimeSpan.FromSeconds(2.5));
                 DailyGameOverDialog over = Assert.IsType<DailyGameOverDialog>(game.Model.ActiveChild);
-                game.Tap(over, 0);
+                game.Tap(over, ContinueButton);
                 game.FinishTransitions();
                 Assert.True(game.Menu.Visible);
 
@@ -130,7 +134,7 @@ namespace WordSearch.Tests.App
                 game.Tap(game.Menu, NewGameButton);
                 game.WaitForBoard();
                 Assert.All(LineColors(game.Model), c => Assert.True(c.R == c.G && c.G == c.B));
-                game.Tap(game.Model, NewGameButton);
+                game.Tap(game.Model, BackButton);
                 game.FinishTransitions();
                 game.Tap(game.Menu, SettingsButton);
                 TapThenRestart(SoundToggle);
@@ -144,12 +148,13 @@ namespace WordSearch.Tests.App
             });
         }
 
-        private static Microsoft.Xna.Framework.Color[] LineColors(GameModelUI model)
+        // The colours of the game's lines, as the game saves them.
+        private static Color[] LineColors(GameModelUI model)
         {
-            System.Collections.Generic.Dictionary<string, object> saved = new System.Collections.Generic.Dictionary<string, object>();
+            Dictionary<string, object> saved = new Dictionary<string, object>();
             model.SaveSettings(saved);
             return saved["WordColors"].ToString().Split(';', StringSplitOptions.RemoveEmptyEntries)
-                .Select(v => new Microsoft.Xna.Framework.Color { PackedValue = Convert.ToUInt32(v) }).ToArray();
+                .Select(v => new Color { PackedValue = Convert.ToUInt32(v) }).ToArray();
         }
 
         [Fact]

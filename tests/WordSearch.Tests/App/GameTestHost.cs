@@ -32,14 +32,20 @@ namespace WordSearch.Tests.App
         private static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
         private static readonly object startLock = new object();
         private static HostGame game;
+        private static bool stuck;
 
         [DllImport("libc", EntryPoint = "setenv")]
         private static extern int SetNativeEnvironmentVariable(string name, string value, int overwrite);
 
         // Runs the step on the game's thread and waits for it; an exception in the step fails the
-        // test, and a step that does not finish in time fails it too instead of hanging the run.
+        // test, and a step that does not finish in time fails it and the later ones instead of
+        // hanging the run.
         public static void Run(Action<HostGame> step)
         {
+            if (stuck)
+            {
+                throw new InvalidOperationException("an earlier step still holds the game's thread");
+            }
             Start();
             ExceptionDispatchInfo failure = null;
             using (ManualResetEventSlim done = new ManualResetEventSlim())
@@ -59,6 +65,7 @@ namespace WordSearch.Tests.App
                 });
                 if (!done.Wait(RunTimeout))
                 {
+                    stuck = true;
                     throw new TimeoutException("the game's thread did not finish the step");
                 }
             }

@@ -14,6 +14,9 @@ namespace WordSearch.Tests.App
     {
         private const int NewGameButton = 0;
         private const int ContinueButton = 1;
+        private const int BackButton = 0;
+        private const int YesButton = 0;
+        private const int NoButton = 1;
 
         private static void StartFirstGame(HostGame game)
         {
@@ -154,7 +157,7 @@ namespace WordSearch.Tests.App
                 // the next start the settings load and the model takes the saved game.
                 game.Model.NewGame(new PrilarenBoardGenerator());
                 game.WaitForBoard();
-                game.Tap(game.Model, NewGameButton);
+                game.Tap(game.Model, BackButton);
                 game.FinishTransitions();
                 Assert.True(game.Menu.Visible);
                 AppSettingsManager.AppSettings = null;
@@ -183,12 +186,12 @@ namespace WordSearch.Tests.App
             {
                 StartFirstGame(game);
                 Board running = game.Model.Board;
-                game.Tap(game.Model, NewGameButton);
+                game.Tap(game.Model, BackButton);
                 game.FinishTransitions();
 
                 game.Tap(game.Menu, NewGameButton);
                 NewGameDialog dialog = Assert.IsType<NewGameDialog>(game.Menu.ActiveChild);
-                game.Tap(dialog, 1);
+                game.Tap(dialog, NoButton);
                 Assert.Null(game.Menu.ActiveChild);
                 game.StepFor(TimeSpan.FromSeconds(1));
                 Assert.True(game.Menu.Visible);
@@ -196,7 +199,7 @@ namespace WordSearch.Tests.App
                 Assert.True(game.Model.GameInProgress);
 
                 game.Tap(game.Menu, NewGameButton);
-                game.Tap(Assert.IsType<NewGameDialog>(game.Menu.ActiveChild), 0);
+                game.Tap(Assert.IsType<NewGameDialog>(game.Menu.ActiveChild), YesButton);
                 game.WaitForBoard();
                 Assert.NotSame(running, game.Model.Board);
                 Assert.True(game.Model.GameInProgress);
