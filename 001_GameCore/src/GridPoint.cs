@@ -1,5 +1,3 @@
-using System;
-
 namespace GameCore
 {
     /// <summary>
@@ -49,7 +47,7 @@ namespace GameCore
 
         public override int GetHashCode()
         {
-            return HashCode.Combine(X, Y);
+            return (X * 397) ^ Y;
         }
     }
 }

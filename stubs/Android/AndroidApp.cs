@@ -2,8 +2,8 @@
  * Stands in for Mono.Android's Android.App: the Activity lifecycle (driven by the host through
  * Instrumentation, as Android's framework drives it) with the application-wide lifecycle
  * callbacks, the process-wide Application context, services, the manifest attributes, alert
- * dialogs (printed; their buttons can be pressed from code), and AlarmManager, which fires a
- * receiver's broadcast within the process when the alarm is due.
+ * dialogs (printed), and AlarmManager, which fires a receiver's broadcast within the process when
+ * the alarm is due.
  */
 using System;
 using System.Collections.Generic;
@@ -316,68 +316,27 @@ namespace Android.App
     }
 
     /// <summary>
-    /// A dialog is printed when shown; a button can be pressed from code with PerformClick.
+    /// There is no screen here: a dialog prints its title and buttons when shown and a line when
+    /// dismissed.
     /// </summary>
     public partial class AlertDialog : Java.Lang.Object
     {
-        static AlertDialog lastShown;
-
         readonly string title;
-        readonly Dictionary<DialogButtonType, string> labels;
-        readonly Dictionary<DialogButtonType, EventHandler<DialogClickEventArgs>> handlers;
 
-        AlertDialog(string title, Dictionary<DialogButtonType, string> labels, Dictionary<DialogButtonType, EventHandler<DialogClickEventArgs>> handlers)
+        AlertDialog(string title)
         {
             this.title = title;
-            this.labels = labels;
-            this.handlers = handlers;
         }
-
-        /// <summary>
-        /// The dialog shown last, while it is showing.
-        /// </summary>
-        public static AlertDialog LastShown
-        {
-            get { return lastShown != null && lastShown.IsShowing ? lastShown : null; }
-        }
-
-        public bool IsShowing { get; private set; }
 
         public void Dismiss()
         {
-            IsShowing = false;
-        }
-
-        /// <summary>
-        /// Presses a button, as a user's tap does: the dialog closes and the button's handler runs.
-        /// </summary>
-        public void PerformClick(DialogButtonType which)
-        {
-            EventHandler<DialogClickEventArgs> handler;
-            if (!IsShowing || !handlers.TryGetValue(which, out handler))
-                return;
-            Dismiss();
-            if (handler != null)
-                handler(this, new DialogClickEventArgs((int)which));
-        }
-
-        void Show()
-        {
-            IsShowing = true;
-            lastShown = this;
-            string buttons = "";
-            foreach (KeyValuePair<DialogButtonType, string> label in labels)
-                buttons += " [" + label.Key + ": " + label.Value + "]";
-            AppData.Print("AlertDialog", title + buttons);
+            AppData.Print("AlertDialog", title + " dismissed");
         }
 
         public partial class Builder : Java.Lang.Object
         {
-            readonly Dictionary<DialogButtonType, EventHandler<DialogClickEventArgs>> handlers = new Dictionary<DialogButtonType, EventHandler<DialogClickEventArgs>>();
-            readonly Dictionary<DialogButtonType, string> labels = new Dictionary<DialogButtonType, string>();
             string title;
-            bool cancelable = true;
-            View view;
+            string buttons = "";
 
             public Builder(Context context)
             {
@@ -385,7 +344,6 @@ namespace Android.App
 
             public Builder SetCancelable(bool cancelable)
             {
-                this.cancelable = cancelable;
                 return this;
             }
 
@@ -397,31 +355,25 @@ namespace Android.App
 
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler)
             {
-                labels[DialogButtonType.Positive] = text;
-                handlers[DialogButtonType.Positive] = handler;
+                buttons += " [Positive: " + text + "]";
                 return this;
             }
 
             public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler)
             {
-                labels[DialogButtonType.Negative] = text;
-                handlers[DialogButtonType.Negative] = handler;
+                buttons += " [Negative: " + text + "]";
                 return this;
             }
 
             public Builder SetView(View view)
             {
-                this.view = view;
                 return this;
             }
 
             public AlertDialog Show()
             {
-                AlertDialog dialog = new AlertDialog(title, new Dictionary<DialogButtonType, string>(labels),
-                    new Dictionary<DialogButtonType, EventHandler<DialogClickEventArgs>>(handlers));
-                dialog.View = view;
-                dialog.Show();
-                return dialog;
+                AppData.Print("AlertDialog", title + buttons);
+                return new AlertDialog(title);
             }
         }
     }
@@ -520,7 +472,6 @@ namespace Android.App
             lock (alarms)
             {
                 Cancel(operation);
-                triggerTimes[operation] = triggerAtMillis;
                 Timer timer = null;
                 timer = new Timer(_ => Fire(operation, timer));
                 alarms[operation] = timer;

@@ -270,23 +270,8 @@ namespace Android.Content
     {
     }
 
-    public enum DialogButtonType
-    {
-        Positive = -1,
-        Negative = -2,
-    }
-
     public partial class DialogClickEventArgs : EventArgs
     {
-        public DialogClickEventArgs(int which)
-        {
-            Which = which;
-        }
-
-        /// <summary>
-        /// The button pressed, as a DialogButtonType value.
-        /// </summary>
-        public int Which { get; }
     }
 
     public partial interface ISharedPreferences : IJavaObject

@@ -1,10 +1,8 @@
 /*
  * Stands in for Android's status-bar notifications (Android.App.NotificationManager,
- * NotificationChannel, Notification and Notification.Builder) and for PendingIntent.GetActivity
- * and PendingIntent.Send. There is no status bar here: posting a notification prints one tagged
- * line with its title, text and the extras of the intent a tap would start, and keeps it in
- * NotificationManager.Posted, where code (a test, or the host) can "tap" it with
- * notification.ContentIntent.Send().
+ * NotificationChannel, Notification and Notification.Builder) and for PendingIntent.GetActivity.
+ * There is no status bar here: posting a notification prints one tagged line with its title, text
+ * and the extras of the intent a tap would start (the host plays the tap, see its --extra).
  */
 using System;
 using System.Collections.Generic;
@@ -135,34 +133,12 @@ namespace Android.App
 
     public partial class NotificationManager : Java.Lang.Object
     {
-        /// <summary>
-        /// How many notifications Posted keeps; the oldest goes first.
-        /// </summary>
-        const int Kept = 50;
-
         static readonly NotificationManager instance = new NotificationManager();
-
-        static readonly List<KeyValuePair<int, Notification>> posted = new List<KeyValuePair<int, Notification>>();
 
         readonly Dictionary<string, NotificationChannel> channels = new Dictionary<string, NotificationChannel>();
 
         NotificationManager()
         {
-        }
-
-        /// <summary>
-        /// The notifications posted in this process, oldest first; one posted again under the same
-        /// id replaces the earlier one, as in the status bar.
-        /// </summary>
-        public static IList<Notification> Posted
-        {
-            get
-            {
-                lock (posted)
-                {
-                    return posted.ConvertAll(pair => pair.Value);
-                }
-            }
         }
 
         public static NotificationManager FromContext(Context context)
@@ -203,13 +179,6 @@ namespace Android.App
                 return;
             }
 
-            lock (posted)
-            {
-                posted.RemoveAll(pair => pair.Key == id);
-                posted.Add(new KeyValuePair<int, Notification>(id, notification));
-                if (posted.Count > Kept)
-                    posted.RemoveAt(0);
-            }
             AppData.Print("Notification", line);
         }
     }
@@ -217,8 +186,6 @@ namespace Android.App
     public partial class PendingIntent
     {
         static readonly List<PendingIntent> activityIntents = new List<PendingIntent>();
-
-        bool startsActivity;
 
         /// <summary>
         /// As on a phone, the same request code and an equal intent give the same PendingIntent;
@@ -238,22 +205,9 @@ namespace Android.App
                     }
                 }
                 PendingIntent pendingIntent = new PendingIntent(context, requestCode, intent);
-                pendingIntent.startsActivity = true;
                 activityIntents.Add(pendingIntent);
                 return pendingIntent;
             }
-        }
-
-        /// <summary>
-        /// Does what the PendingIntent was made for: starts its activity, or delivers its
-        /// broadcast.
-        /// </summary>
-        public void Send()
-        {
-            if (startsActivity)
-                context.StartActivity(intent);
-            else
-                SendBroadcast();
         }
     }
 }

@@ -46,7 +46,7 @@ namespace Servers
         }
 
         /// <summary>
-        /// "--port N" on the command line, else the SERVERS_PORT environment variable, else 5080.
+        /// "--port N" on the command line, else 5080.
         /// </summary>
         static int ReadPort(string[] args)
         {
@@ -57,10 +57,6 @@ namespace Servers
                 {
                     value = args[i + 1];
                 }
-            }
-            if (value == null)
-            {
-                value = Environment.GetEnvironmentVariable("SERVERS_PORT");
             }
             if (value == null)
             {

@@ -3,12 +3,11 @@ using System;
 namespace GameCore.Helpers
 {
     /// <summary>
-    /// One random source for the game. Boards are built on a background task while the UI also
-    /// draws numbers, so the shared thread-safe instance is used.
+    /// One random source for the game.
     /// </summary>
     public static class RandomHelper
     {
-        public static readonly Random RandomSeed = Random.Shared;
+        public static readonly Random RandomSeed = new Random();
 
         /// <summary>
         /// A number from min up to but not including max.

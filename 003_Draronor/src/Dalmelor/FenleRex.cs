@@ -104,16 +104,21 @@ namespace Dalmelor
 
         private class URLsProductionServer
         {
-            public const string SESSION_URL = "https://data.adservice.example/session";
-            public const string ADREQ_URL = "https://data.adservice.example/adrequest";
-            public const string PROMO_REQUEST_URL = "https://data.adservice.example/promo";
-            public const string PROMO_LOG_URL = "https://data.adservice.example/promolog";
-            public const string POPUP_REQUEST_URL = "https://data.adservice.example/popup";
-            public const string POPUP_LOG_URL = "https://data.adservice.example/popuplog";
-            public const string PUSH_TOKEN_REGISTER_URL = "https://data.adservice.example/push/register";
-            public const string PUSH_LOG_URL = "https://data.adservice.example/push/log";
+            /// <summary>
+            /// The ADSERVICE_URL setting when it is set.
+            /// </summary>
+            private static readonly string HOST = Environment.GetEnvironmentVariable("ADSERVICE_URL") ?? "https://data.adservice.example";
 
-            public const string MEDIATION_LOG_URL_V1 = "https://data.adservice.example/mediation/v1/log";
+            public static readonly string SESSION_URL = HOST + "/session";
+            public static readonly string ADREQ_URL = HOST + "/adrequest";
+            public static readonly string PROMO_REQUEST_URL = HOST + "/promo";
+            public static readonly string PROMO_LOG_URL = HOST + "/promolog";
+            public static readonly string POPUP_REQUEST_URL = HOST + "/popup";
+            public static readonly string POPUP_LOG_URL = HOST + "/popuplog";
+            public static readonly string PUSH_TOKEN_REGISTER_URL = HOST + "/push/register";
+            public static readonly string PUSH_LOG_URL = HOST + "/push/log";
+
+            public static readonly string MEDIATION_LOG_URL_V1 = HOST + "/mediation/v1/log";
         }
 
         /// <summary>
@@ -347,19 +352,17 @@ namespace Dalmelor
                 }
             }
             // Every field takes the same side of the choice, so all requests go to a single
-            // server. The production base is the ADSERVICE_URL setting when it is set; the paths
-            // are the same in both sets.
-            string productionBase = Environment.GetEnvironmentVariable("ADSERVICE_URL") ?? "https://data.adservice.example";
-            SESSION_URL = useTestServer ? URLsTestServer.SESSION_URL : productionBase + "/session";
-            ADREQ_URL = useTestServer ? URLsTestServer.ADREQ_URL : productionBase + "/adrequest";
-            PROMO_REQUEST_URL = useTestServer ? URLsTestServer.PROMO_REQUEST_URL : productionBase + "/promo";
-            PROMO_LOG_URL = useTestServer ? URLsTestServer.PROMO_LOG_URL : productionBase + "/promolog";
-            POPUP_REQUEST_URL = useTestServer ? URLsTestServer.POPUP_REQUEST_URL : productionBase + "/popup";
-            POPUP_LOG_URL = useTestServer ? URLsTestServer.POPUP_LOG_URL : productionBase + "/popuplog";
-            PUSH_TOKEN_REGISTER_URL = useTestServer ? URLsTestServer.PUSH_TOKEN_REGISTER_URL : productionBase + "/push/register";
-            PUSH_LOG_URL = useTestServer ? URLsTestServer.PUSH_LOG_URL : productionBase + "/push/log";
+            // server.
+            SESSION_URL = useTestServer ? URLsTestServer.SESSION_URL : URLsProductionServer.SESSION_URL;
+            ADREQ_URL = useTestServer ? URLsTestServer.ADREQ_URL : URLsProductionServer.ADREQ_URL;
+            PROMO_REQUEST_URL = useTestServer ? URLsTestServer.PROMO_REQUEST_URL : URLsProductionServer.PROMO_REQUEST_URL;
+            PROMO_LOG_URL = useTestServer ? URLsTestServer.PROMO_LOG_URL : URLsProductionServer.PROMO_LOG_URL;
+            POPUP_REQUEST_URL = useTestServer ? URLsTestServer.POPUP_REQUEST_URL : URLsProductionServer.POPUP_REQUEST_URL;
+            POPUP_LOG_URL = useTestServer ? URLsTestServer.POPUP_LOG_URL : URLsProductionServer.POPUP_LOG_URL;
+            PUSH_TOKEN_REGISTER_URL = useTestServer ? URLsTestServer.PUSH_TOKEN_REGISTER_URL : URLsProductionServer.PUSH_TOKEN_REGISTER_URL;
+            PUSH_LOG_URL = useTestServer ? URLsTestServer.PUSH_LOG_URL : URLsProductionServer.PUSH_LOG_URL;
 
-            MEDIATION_LOG_URL_V1 = useTestServer ? URLsTestServer.MEDIATION_LOG_URL_V1 : productionBase + "/mediation/v1/log";
+            MEDIATION_LOG_URL_V1 = useTestServer ? URLsTestServer.MEDIATION_LOG_URL_V1 : URLsProductionServer.MEDIATION_LOG_URL_V1;
         }
 
         /// <summary>

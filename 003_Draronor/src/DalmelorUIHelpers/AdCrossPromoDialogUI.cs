@@ -1,15 +1,13 @@
-/*
- * The game's cross-promotion dialog: the layout, textures, font and texts that
- * AdCrossPromoDialogBase needs, for its landscape (1050x900) and portrait (600x1030) draw modes.
- * The base does the rest (promo cards, swiping, arrows, clicks); this class only registers its
- * textures and draws the dialog background behind the cards.
- */
 using System;
 using Microsoft.Xna.Framework;
 using Draronor;
 
 namespace DalmelorUIHelpers
 {
+    /// <summary>
+    /// The game's cross-promotion dialog: registers its textures and draws the background behind
+    /// the cards; AdCrossPromoDialogBase does the rest.
+    /// </summary>
     public class AdCrossPromoDialogUI : AdCrossPromoDialogBase
     {
         private const string DIALOG_LANDSCAPE = "ads_crosspromo/dialog_landscape";

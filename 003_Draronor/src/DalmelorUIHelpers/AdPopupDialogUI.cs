@@ -1,11 +1,3 @@
-/*
- * Shows the ad server's popup (an image with a title, a subtitle and Yes/No buttons) over the
- * game screen. The game screen calls CheckIfPopupShouldBeShown every update; when Dalmelor has a
- * popup due and no other dialog is open, the popup's image is decoded, the dialog pops in and the
- * showing is recorded, so it is not shown again before its next turn. Yes opens the promoted game
- * in the store; No and Back close the dialog. Texts and their colours come from the popup's JSON
- * ("text", "textColor"), with Yes/No as button captions when it has none.
- */
 using System;
 using System.IO;
 using System.Json;
@@ -16,6 +8,10 @@ using Dalmelor;
 
 namespace DalmelorUIHelpers
 {
+    /// <summary>
+    /// The ad server's popup (image, title, subtitle, Yes/No) over the game screen. Yes opens the
+    /// promoted game in the store; No and Back close it.
+    /// </summary>
     public class AdPopupDialogUI : JalviNoComponent
     {
         private const int YES_BUTTON = 0;

@@ -45,11 +45,11 @@ namespace Draronor
 
         /// <summary>
         /// Reads the .fnt at a Content-relative path such as "Content/fonts/effra72.fnt", through
-        /// the game's resource lookup (which falls back to language folders) when a game is given.
+        /// the game's resource lookup (which falls back to language folders).
         /// </summary>
         public static BMFont LoadFont(string fntPath, JalviNo game)
         {
-            using (Stream stream = game != null ? game.OpenResolvedResourceStream(fntPath) : TitleContainer.OpenStream(fntPath))
+            using (Stream stream = game.OpenResolvedResourceStream(fntPath))
             using (StreamReader reader = new StreamReader(stream))
             {
                 BMFont font = new BMFont();

@@ -43,11 +43,12 @@ namespace Draronor
         {
         }
 
-        /// <summary>
-        /// StrictMode only matters on a debug build on a device, so nothing is set here.
-        /// </summary>
         protected void EnableStrictModeInDebug()
         {
+#if DEBUG
+            StrictMode.SetThreadPolicy(new StrictMode.ThreadPolicy.Builder().DetectAll().PenaltyLog().Build());
+            StrictMode.SetVmPolicy(new StrictMode.VmPolicy.Builder().DetectAll().PenaltyLog().Build());
+#endif
         }
 
         protected void RegisterLifecycleListener(ILifecycleListener listener)

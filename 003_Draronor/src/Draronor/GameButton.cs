@@ -76,8 +76,7 @@ namespace Draronor
         }
 
         /// <summary>
-        /// True when the point lies in the texture's rectangle scaled by Scale around Center. For
-        /// example a 200x80 texture at Scale 0.5 centred at (300,100) covers (250,80)-(350,120).
+        /// True when the point lies in the texture's rectangle scaled by Scale around Center.
         /// </summary>
         public bool Contains(Vector2 point)
         {

@@ -33,8 +33,7 @@ namespace Draronor
         }
 
         /// <summary>
-        /// Draws the button texture centred on Center at Scale. Example: baseColor White,
-        /// highlighted and active gives (191,191,191); not active gives (115,115,115).
+        /// Draws the button texture centred on Center at Scale.
         /// </summary>
         public void DrawButton(DraronorSpriteBatch batch, GameButton button, bool highlighted, bool active, Color baseColor, bool hovering)
         {

@@ -68,9 +68,8 @@ namespace Draronor
         }
 
         /// <summary>
-        /// The texture's left-middle sits on Start and is stretched to the segment: a line from
-        /// (0,0) to (30,40) with width 26 is a 50x26 bar turned by atan2(40,30), centred on the
-        /// segment across its width.
+        /// The texture's left-middle sits on Start and is stretched to the segment's length and the
+        /// line's Width, so the bar is centred on the segment across its width.
         /// </summary>
         private void DrawLine(Line line)
         {

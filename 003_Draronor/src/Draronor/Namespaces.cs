@@ -28,3 +28,11 @@ namespace Draronor.ScreenParticles
 namespace Draronor.IntervalTimers
 {
 }
+
+namespace GameCore.Boards
+{
+}
+
+namespace GameCore.Wordlist
+{
+}

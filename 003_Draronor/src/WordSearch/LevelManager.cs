@@ -54,8 +54,7 @@ namespace WordSearch
         };
 
         /// <summary>
-        /// Number of letters unlocked with this many stars: 0 below 2 stars, 1 from 2, 2 from 5,
-        /// and at most 26.
+        /// Number of letters unlocked with this many stars, at most 26.
         /// </summary>
         public static int GetLevelFromScore(int stars)
         {
@@ -68,7 +67,7 @@ namespace WordSearch
         }
 
         /// <summary>
-        /// The star total at which the current level began, e.g. 5 for 7 stars (level 2).
+        /// The star total at which the current level began.
         /// </summary>
         public static int GetCurrentLevelDownScore(int stars)
         {
@@ -76,8 +75,8 @@ namespace WordSearch
         }
 
         /// <summary>
-        /// The star total at which the next letter unlocks, e.g. 9 for 7 stars. Once all letters
-        /// are unlocked there is none, and CanUpdateLevel says so for the value given here.
+        /// The star total at which the next letter unlocks. Once all letters are unlocked there is
+        /// none, and CanUpdateLevel says so for the value given here.
         /// </summary>
         public static int GetScoreForNextLevel(int stars)
         {

@@ -90,8 +90,12 @@ namespace WordSearch
                 .SetLoadAdsPromoGrid()
                 .SetLoadAdsPopup()
                 .SetAndroidActivity(Game.Activity)
-                .SetHandlerNewSessionStarted(() => { })
-                .SetHandlerMediationLoaded(config => AdManager.Instance.OnNewAdMediationConfigRecieved(config))
+                .SetHandlerNewSessionStarted(() => DraronorAnalytics.Instance.ElbeRex.SessionStarted())
+                .SetHandlerMediationLoaded(config =>
+                {
+                    DraronorAnalytics.Instance.ElbeRex.MediationLoaded();
+                    AdManager.Instance.OnNewAdMediationConfigRecieved(config);
+                })
                 .FinishInitialization();
             Dalmelor.FenleRex.SetupDalmelorParamsForGame(h => Activated += h, h => Deactivated += h);
         }
@@ -118,11 +122,8 @@ namespace WordSearch
         {
             base.OnActivated(sender, args);
             // Coming back to the game may make the next daily puzzle available.
-            if (AppSettingsManager.AppSettings != null)
-            {
-                AppSettingsManager.AppSettings.CheckDailyPuzzle();
-                AppSettingsManager.SaveSettings();
-            }
+            AppSettingsManager.AppSettings.CheckDailyPuzzle();
+            AppSettingsManager.SaveSettings();
         }
 
         protected override void Update(GameTime gameTime)

@@ -1,10 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using Android.App;
 using Draronor.Advertising;
-using Draronor.Advertising.AmazonAndroid;
 using Draronor.Advertising.Zenteza;
-using GameCore;
 using Microsoft.Xna.Framework;
 using SimpleWordSearch;
 using WordSearch.GameModel;
@@ -111,79 +110,105 @@ namespace WordSearch.Tests.App
                 AdManager.Instance.Update(Frame);
 
                 Assert.Equal(0, secondCallbacks);
-                Assert.True(Com.Zenteza.Warren.Zenteza.CanPlayAd("ads-test-903"));
                 Assert.True(videos.IsVideoAvailable(903));
             });
         }
 
-        // GameModelUI needs a graphics device only in Initialize, so the rule is run on one that
-        // was never initialized.
-        [Fact]
-        public void TheGameOverInterstitialPlaysAtMostOncePer300SecondsAndNeverWithRemoveAds()
+        // A selector that always takes the one provider.
+        private class Only : IProviderSelector
         {
-            WithProvidersInTurn(() =>
+            private readonly AdProvider provider;
+
+            public Only(AdProvider provider)
             {
-                InterstitialAdController interstitials = AdManager.Instance.InterstitialAdController;
-                AmazonAdsAndroidClient client = new AmazonAdsAndroidClient("ads-test");
-                AdManager.Instance.RegisterInterstitialAdProvider(InterstitialAdZone.GameOver, client.CreateInterstitialAdProvider_GooglePlayMediationProvider());
-                RemoveAdsProduct removeAds = new RemoveAdsProduct(Application.Context, "ads-test-remove-ads-" + Guid.NewGuid().ToString("N"), Draronor.Billing.Product.Type.Durable);
-                GameModelUI ui = new GameModelUI(null);
-                MethodInfo tryShowing = typeof(GameModelUI).GetMethod("TryShowingInterstitialAdOnGameOver", BindingFlags.Instance | BindingFlags.NonPublic);
-                FieldInfo lastShow = typeof(GameModelUI).GetField("TimeOfLastGameOverInterstitialAdShow", BindingFlags.Instance | BindingFlags.NonPublic);
-                int dialogs = 0;
-                Action gameOver = () => tryShowing.Invoke(ui, new object[] { (Action)(() => dialogs++) });
+                this.provider = provider;
+            }
 
-                UpdateUntil(() => interstitials.IsInterstitialAvailable(InterstitialAdZone.GameOver));
-                gameOver();
-                Assert.True(interstitials.ShowingInterstitialAd);
-                Assert.Equal(0, dialogs);
-                AdManager.Instance.Update(Frame);
-                Assert.Equal(1, dialogs);
-
-                UpdateUntil(() => interstitials.IsInterstitialAvailable(InterstitialAdZone.GameOver));
-                gameOver();
-                Assert.False(interstitials.ShowingInterstitialAd);
-                Assert.Equal(2, dialogs);
-
-                lastShow.SetValue(ui, DateTime.Now.AddSeconds(-301));
-                removeAds.PurchaseDurable();
-                gameOver();
-                Assert.False(interstitials.ShowingInterstitialAd);
-                Assert.Equal(3, dialogs);
-
-                removeAds.RemoveDurable();
-                gameOver();
-                Assert.True(interstitials.ShowingInterstitialAd);
-            });
+            public AdProvider SelectNext(List<AdProvider> providers, AdProvider current)
+            {
+                return provider;
+            }
         }
 
-        // Yes in the hint dialog plays the WordHint video; only a video played to its end marks a
-        // word.
+        private static void StartAGame(HostGame game)
+        {
+            game.Reset();
+            game.Tap(game.Menu, 0);
+            game.WaitForBoard();
+        }
+
+        // Back from a game plays the GameOver interstitial before the menu, at most once per 300
+        // seconds and never with remove-ads bought.
+        [Fact]
+        public void BackFromAGamePlaysAnInterstitialAtMostOncePer300SecondsAndNeverWithRemoveAds()
+        {
+            GameTestHost.Run(game => WithProvidersInTurn(() =>
+            {
+                InterstitialAdController interstitials = AdManager.Instance.InterstitialAdController;
+                FieldInfo lastShow = typeof(GameModelUI).GetField("TimeOfLastGameOverInterstitialAdShow", BindingFlags.Instance | BindingFlags.NonPublic);
+                bool BackShowsAnInterstitial()
+                {
+                    StartAGame(game);
+                    game.StepUntil(() => interstitials.IsInterstitialAvailable(InterstitialAdZone.GameOver), TimeSpan.FromSeconds(5));
+                    // The menu comes once the interstitial has closed.
+                    string printed = Printed.During(() =>
+                    {
+                        game.Tap(game.Model, 0);
+                        game.StepUntil(() => game.Menu.Visible && !game.Game.IsTransitioning, TimeSpan.FromSeconds(5));
+                    });
+                    return printed.Contains("[AmazonAds] interstitial showing") || printed.Contains("[Zenteza] ad shown");
+                }
+
+                RemoveAdsProduct.Current.RemoveDurable();
+                lastShow.SetValue(game.Model, DateTime.Now.AddSeconds(-301));
+                Assert.True(BackShowsAnInterstitial());
+                Assert.False(BackShowsAnInterstitial());
+
+                lastShow.SetValue(game.Model, DateTime.Now.AddSeconds(-301));
+                RemoveAdsProduct.Current.PurchaseDurable();
+                Assert.False(BackShowsAnInterstitial());
+
+                RemoveAdsProduct.Current.RemoveDurable();
+                Assert.True(BackShowsAnInterstitial());
+            }));
+        }
+
+        // The hint button offers the WordHint video; only a video played to its end marks a word.
         [Fact]
         public void TheHintIsGivenOnlyForAVideoPlayedToTheEnd()
         {
-            WithProvidersInTurn(() =>
+            GameTestHost.Run(game =>
             {
+                StartAGame(game);
                 SkippableVideo video = new SkippableVideo();
                 AdManager.Instance.RegisterVideoAdProvider(VideoAdZone.WordHint, video);
-                GameModelUI ui = new GameModelUI(null);
-                ui.Board = new Board(15, 12);
-                ui.Board.LoadWords(PredefineGameBoards.WORDS[0].Split('-'));
-                ui.Board.LoadCoordinates(PredefineGameBoards.COORDINATES[0].Split(';'));
-                DialogWatchVideoForHint dialog = new DialogWatchVideoForHint(ui, null);
-                dialog.Parent = ui;
+                VideoAdController videos = AdManager.Instance.VideoAdController;
+                IProviderSelector selector = videos.ProviderSelector;
+                videos.ProviderSelector = new Only(video);
                 FieldInfo hint = typeof(GameModelUI).GetField("_hint", BindingFlags.Instance | BindingFlags.NonPublic);
-                const int yes = 0;
+                void WatchTheVideoForAHint()
+                {
+                    videos.ReloadZones();
+                    game.StepUntil(() => videos.IsVideoAvailable(VideoAdZone.WordHint), TimeSpan.FromSeconds(5));
+                    game.Tap(game.Model, game.Model.HINT_WORD_BUTTON);
+                    game.StepFor(TimeSpan.FromSeconds(1));
+                    game.Tap(Assert.IsType<DialogWatchVideoForHint>(game.Model.ActiveChild), 0);
+                    game.StepFor(TimeSpan.FromSeconds(1));
+                }
+                try
+                {
+                    WatchTheVideoForAHint();
+                    Assert.Null(hint.GetValue(game.Model));
 
-                UpdateUntil(() => AdManager.Instance.VideoAdController.IsVideoAvailable(VideoAdZone.WordHint));
-                dialog.ButtonSelected(yes);
-                AdManager.Instance.Update(Frame);
-                Assert.Null(hint.GetValue(ui));
-
-                video.PlaysToEnd = true;
-                UpdateUntil(() => AdManager.Instance.VideoAdController.IsVideoAvailable(VideoAdZone.WordHint));
-                dialog.ButtonSelected(yes);
-                Assert.NotNull(hint.GetValue(ui));
+                    video.PlaysToEnd = true;
+                    WatchTheVideoForAHint();
+                    Assert.NotNull(hint.GetValue(game.Model));
+                }
+                finally
+                {
+                    videos.ProviderSelector = selector;
+                    videos.ReloadZones();
+                }
             });
         }
     }

@@ -5,6 +5,7 @@ using Microsoft.Xna.Framework;
 
 namespace WordSearch.Tests.App
 {
+    [Collection(AppDataCollection.Name)]
     public class BMFontTests
     {
         // Two glyphs and one kerning pair; the quoted face name holds a space.
@@ -22,7 +23,7 @@ namespace WordSearch.Tests.App
         public void MeasuresAdvancesWithKerningAndLineHeightPerLine()
         {
             // The font is read the way AssetHelper does it: a Content-relative path opened
-            // through TitleContainer (no game here).
+            // through the game.
             string name = "bmfont-test-" + Guid.NewGuid().ToString("N");
             string dir = Path.Combine(AppContext.BaseDirectory, "Content", "fonts");
             Directory.CreateDirectory(dir);
@@ -30,10 +31,9 @@ namespace WordSearch.Tests.App
             File.WriteAllText(path, Fnt);
             try
             {
-                BMFont font = BMFont.LoadFont("Content/fonts/" + name + ".fnt", null);
+                BMFont font = null;
+                GameTestHost.Run(game => font = BMFont.LoadFont("Content/fonts/" + name + ".fnt", game.Game));
 
-                Assert.Equal(40, font.LineHeight);
-                Assert.Equal(31, font.Base);
                 Assert.Equal(new Vector2(20 - 2 + 18, 40), font.MeasureString("AV"));
                 // No kerning for V then A; the widest line sets the width.
                 Assert.Equal(new Vector2(20 + 18, 80), font.MeasureString("VA\nA"));

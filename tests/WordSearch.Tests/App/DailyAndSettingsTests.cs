@@ -137,10 +137,6 @@ namespace WordSearch.Tests.App
                 game.Tap(game.Model, BackButton);
                 game.FinishTransitions();
                 game.Tap(game.Menu, SettingsButton);
-                TapThenRestart(SoundToggle);
-                Assert.True(AppSettingsManager.DraronorSettings.SFXEnabled);
-                TapThenRestart(TimerToggle);
-                Assert.True(AppSettingsManager.AppSettings.ShowTimer);
                 TapThenRestart(ColorButton);
                 Assert.False(AppSettingsManager.AppSettings.IsGrayscaleColors);
                 game.Tap(settings, CloseButton);

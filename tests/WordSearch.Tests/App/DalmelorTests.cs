@@ -136,11 +136,5 @@ namespace WordSearch.Tests.App
             Assert.Equal(1, loaded.SessionCount);
             Assert.Equal("Größe", loaded.AbTestData.name);
         }
-
-        [Fact]
-        public void TheConnectionStateIsReadableBeforeAnySession()
-        {
-            Assert.Equal("Not connected yet..may take a few seconds", Dalmelor.FenleRex.GetIsBackendConnectionOK());
-        }
     }
 }

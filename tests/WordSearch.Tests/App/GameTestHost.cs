@@ -1,31 +1,25 @@
 using System;
 using System.Collections.Concurrent;
-using System.Collections.Generic;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Threading;
 using Android.App;
-using Dalmelor;
+using Android.Content;
 using Draronor;
-using Draronor.Advertising;
 using GameCore;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
 using SimpleWordSearch;
 using WordSearch.GameModel;
 
 namespace WordSearch.Tests.App
 {
-    // Runs the game's screens (loading screen, main menu, game model and their dialogs) in one
-    // game made once per test run, without a display: SDL's offscreen video driver gives MonoGame a
-    // real GL device (Mesa's software renderer through EGL). MonoGame expects every graphics call
-    // on the thread that made the game, so the game lives on a thread of its own and tests hand it
-    // their steps with Run.
+    // Starts the game once per test run as stubs/AndroidHost does (MainActivity through OnCreate,
+    // OnStart and OnResume), without a display: SDL's offscreen video driver gives MonoGame a real
+    // GL device (Mesa's software renderer through EGL). MonoGame expects every graphics call on the
+    // thread that made the game, so the game lives on a thread of its own and tests hand it their
+    // steps with Run.
     internal static class GameTestHost
     {
         private static readonly TimeSpan RunTimeout = TimeSpan.FromMinutes(2);
@@ -85,7 +79,6 @@ namespace WordSearch.Tests.App
                 // change on Unix. There is no sound device, so OpenAL gets its null output.
                 SetNativeEnvironmentVariable("SDL_VIDEODRIVER", "offscreen", 1);
                 SetNativeEnvironmentVariable("ALSOFT_DRIVERS", "null", 1);
-                UseLocalServers();
 
                 ExceptionDispatchInfo failure = null;
                 using (ManualResetEventSlim started = new ManualResetEventSlim())
@@ -123,120 +116,57 @@ namespace WordSearch.Tests.App
                 failure?.Throw();
             }
         }
-
-        // Scores and logs the screens send go to a port on this machine that was opened and closed
-        // here, so they fail at once instead of leaving the machine.
-        private static void UseLocalServers()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            foreach (string name in new[] { "LEADERBOARD_URL", "METRICS_URL", "ADSERVICE_URL" })
-            {
-                if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable(name)))
-                {
-                    Environment.SetEnvironmentVariable(name, "http://127.0.0.1:" + port);
-                }
-            }
-        }
     }
 
-    // The game put together as SimpleWordSearchGame does it (loading screen, "mainMenu",
-    // "gameModel" as the settings' game data, the ad server library the screens ask), less the
-    // daily reminder, which needs the launcher activity; the ad server library gets a plain
-    // activity. Frames are run one by one with a chosen frame time.
-    internal class HostGame : JalviNo
+    // The game MainActivity made and its screens; frames are run one by one with a chosen frame
+    // time, through the game's own Update and Draw.
+    internal class HostGame
     {
+        public readonly MainActivity Activity;
+        public readonly SimpleWordSearchGame Game;
         public readonly MainMenu Menu;
         public readonly GameModelUI Model;
+        private readonly PlatformHelper platform;
         private TimeSpan total;
 
-        private static readonly PlatformHelper platform = new AndroidPlatformHelper(null, null);
+        private static readonly MethodInfo update = typeof(Game).GetMethod("Update", BindingFlags.Instance | BindingFlags.NonPublic);
+        private static readonly MethodInfo draw = typeof(Game).GetMethod("Draw", BindingFlags.Instance | BindingFlags.NonPublic);
 
-        static HostGame()
-        {
-            JalviNo.PlatformHelper = platform;
-        }
-
+        // A launcher tap: the activity is created, started and resumed, and makes the game.
         public HostGame()
-            : base("SimpleWordSearch", DisplayOrientation.Portrait | DisplayOrientation.LandscapeLeft | DisplayOrientation.LandscapeRight, Color.White, Color.Black)
         {
-            AssetHelper.DefineAssets(this, ContentAssets());
-            AddLoadingScreenComponent(new LoadingScreen(this));
-            AddDraronorComponent("mainMenu", Menu = new MainMenu(this));
-            AddDraronorComponent("gameModel", Model = new GameModelUI(this));
-            AppSettingsManager.RegisterAppSettings(Model);
-            AppSettingsManager.LoadSettings();
-
-            // The ad server library is started once per process; one another test started is
-            // left as it is.
-            if (!Dalmelor.FenleRex.WasInitialized)
-            {
-                DalmelorInitializer.PrepareForInitialization()
-                    .SetApplicationKeyGooglePlayServerProduction("test")
-                    .SetSupportedOrientations(DisplayOrientation.Portrait | DisplayOrientation.LandscapeLeft)
-                    .SetLoadAdsPromoGrid()
-                    .SetLoadAdsPopup()
-                    .SetAndroidActivity(new Activity())
-                    .SetHandlerNewSessionStarted(() => { })
-                    .SetHandlerMediationLoaded(config => { })
-                    .FinishInitialization();
-            }
-            Dalmelor.FenleRex.SetupDalmelorParamsForGame(h => Activated += h, h => Deactivated += h);
+            Activity = new MainActivity();
+            Activity.Intent = new Intent(Activity, typeof(MainActivity)) { Action = Intent.ActionMain };
+            Instrumentation.CallActivityOnCreate(Activity, null);
+            Instrumentation.CallActivityOnStart(Activity);
+            Instrumentation.CallActivityOnResume(Activity);
+            Game = (SimpleWordSearchGame)JalviNo.Instance;
+            platform = JalviNo.PlatformHelper;
+            Menu = (MainMenu)Game["mainMenu"];
+            Model = (GameModelUI)Game["gameModel"];
 
             // A phone held upright, in the shape of the 960x1600 main menu.
-            GraphicsDeviceManager graphics = (GraphicsDeviceManager)Services.GetService(typeof(IGraphicsDeviceManager));
+            GraphicsDeviceManager graphics = (GraphicsDeviceManager)Game.Services.GetService(typeof(IGraphicsDeviceManager));
             graphics.IsFullScreen = false;
             graphics.PreferredBackBufferWidth = 480;
             graphics.PreferredBackBufferHeight = 800;
-        }
-
-        // Every texture and bitmap font in the output's Content folder; sounds are left out (a
-        // missing sound only stays silent).
-        private static List<Asset> ContentAssets()
-        {
-            string root = Path.Combine(AppContext.BaseDirectory, "Content");
-            List<Asset> assets = new List<Asset>();
-            foreach (string file in Directory.GetFiles(root, "*.xnb", SearchOption.AllDirectories))
-            {
-                string key = Path.ChangeExtension(Path.GetRelativePath(root, file), null).Replace('\\', '/');
-                if (File.Exists(Path.ChangeExtension(file, ".fnt")))
-                {
-                    assets.Add(new Asset(key, typeof(BMFont)));
-                }
-                else if (!key.StartsWith("sounds/"))
-                {
-                    assets.Add(new Asset(key, typeof(Texture2D)));
-                }
-            }
-            return assets;
         }
 
         // Other tests set the game's static helpers for themselves; this game's are put back
         // before each step.
         public void TakeBackStatics()
         {
-            JalviNo.Instance = this;
+            JalviNo.Instance = Game;
             JalviNo.PlatformHelper = platform;
             AppSettingsManager.RegisterAppSettings(Model);
         }
 
-        // Makes the device and initializes the game and its screens, with every asset loaded
-        // first (the loading screen's progress is not under test), then runs frames until the
-        // loading screen has moved on to the main menu.
+        // Makes the device and initializes the game and its screens, then runs frames until the
+        // loading screen has loaded the assets and moved on to the main menu.
         public void Start()
         {
-            RunOneFrame();
-            StepUntil(() => Menu.Visible && !IsTransitioning, TimeSpan.FromSeconds(5));
-        }
-
-        protected override void Initialize()
-        {
-            while (!AssetHelper.LoadOne())
-            {
-            }
-            base.Initialize();
+            Game.RunOneFrame();
+            StepUntil(() => Menu.Visible && !Game.IsTransitioning, TimeSpan.FromSeconds(30));
         }
 
         // A first start: default settings, the main menu on screen with every dialog closed, and
@@ -254,9 +184,9 @@ namespace WordSearch.Tests.App
                 }
             }
             FinishTransitions();
-            if (TransitionSource != "mainMenu")
+            if (Game.TransitionSource != "mainMenu")
             {
-                StartTransition("mainMenu");
+                Game.StartTransition("mainMenu");
                 FinishTransitions();
             }
             Model.boardGenerationState = AysncBoardGenerationState.Idle;
@@ -265,20 +195,13 @@ namespace WordSearch.Tests.App
             Model.GameInProgress = false;
         }
 
-        // The ad zones run each frame as in the game, so an advert shown at game over ends.
-        protected override void Update(GameTime gameTime)
-        {
-            AdManager.Instance.Update(gameTime);
-            base.Update(gameTime);
-        }
-
         // One frame of the given length: update, then draw.
         public void Step(TimeSpan elapsed)
         {
             total += elapsed;
-            GameTime time = new GameTime(total, elapsed);
-            Update(time);
-            Draw(time);
+            object[] time = { new GameTime(total, elapsed) };
+            update.Invoke(Game, time);
+            draw.Invoke(Game, time);
         }
 
         public void Step()
@@ -318,13 +241,13 @@ namespace WordSearch.Tests.App
         // Runs frames until a started transition has ended.
         public void FinishTransitions()
         {
-            StepUntil(() => !IsTransitioning, TimeSpan.FromSeconds(5));
+            StepUntil(() => !Game.IsTransitioning, TimeSpan.FromSeconds(5));
         }
 
         // Runs frames until the board asked for is built and the game screen shows it.
         public void WaitForBoard()
         {
-            StepUntil(() => Model.boardGenerationState == AysncBoardGenerationState.Idle && !IsTransitioning && Model.Visible, TimeSpan.FromSeconds(30));
+            StepUntil(() => Model.boardGenerationState == AysncBoardGenerationState.Idle && !Game.IsTransitioning && Model.Visible, TimeSpan.FromSeconds(30));
         }
 
         // The active child at the end of a component's chain of open dialogs.

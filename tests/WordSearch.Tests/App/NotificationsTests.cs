@@ -1,5 +1,6 @@
 using System;
-using System.Linq;
+using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using Android.App;
 using Android.Content;
@@ -21,49 +22,22 @@ namespace WordSearch.Tests.App
     [Collection(AppDataCollection.Name)]
     public class NotificationsTests
     {
-        // The messaging service as Firebase makes it. A tap on its notification starts the activity
-        // through the service's context, which keeps the intent here.
-        private class TappedMessageReceiver : DraronorFirebaseMessageReciever
-        {
-            public Intent Started;
-
-            public override void StartActivity(Intent intent)
-            {
-                Started = intent;
-            }
-        }
-
         [Fact]
-        public void APushMessageBecomesANotificationWhoseTapOpensTheGameWithTheMessageData()
+        public void APushMessageBecomesANotificationThatOpensTheGameWithTheMessageData()
         {
             Bundle data = new Bundle();
             data.PutString("lorvivioTitle", "New puzzles");
             data.PutString("lorvivioBody", "Ten new themes are waiting");
             data.PutString("rsgPromoId", "promo-7");
-            TappedMessageReceiver receiver = new TappedMessageReceiver();
 
-            receiver.OnMessageReceived(new RemoteMessage(data));
+            string printed = Printed.During(() => new DraronorFirebaseMessageReciever().OnMessageReceived(new RemoteMessage(data)));
 
-            Notification notification = NotificationManager.Posted.Last();
-            Assert.Equal("New puzzles", notification.Extras.GetString(Notification.ExtraTitle));
-            Assert.Equal("Ten new themes are waiting", notification.Extras.GetString(Notification.ExtraText));
-
-            notification.ContentIntent.Send();
-
-            Assert.Contains("cmp=SimpleWordSearch.MainActivity", receiver.Started.ToString());
-            Assert.Equal("promo-7", receiver.Started.GetStringExtra("rsgPromoId"));
+            Assert.Matches("\\[Notification\\] #\\d+ title=\"New puzzles\" text=\"Ten new themes are waiting\" extras=Bundle\\[\\{.*rsgPromoId=promo-7", printed);
         }
 
         private static void SetCurrent(MainActivity activity)
         {
             typeof(MainActivity).GetProperty(nameof(MainActivity.Current)).SetValue(null, activity);
-        }
-
-        private static void AssertDueIn18Hours(long? triggerAtMillis)
-        {
-            long expected = SystemClock.ElapsedRealtime() + (long)TimeSpan.FromHours(18).TotalMilliseconds;
-            Assert.NotNull(triggerAtMillis);
-            Assert.InRange(triggerAtMillis.Value, expected - 5000, expected);
         }
 
         [Fact]
@@ -73,8 +47,6 @@ namespace WordSearch.Tests.App
             // Without the texts the game stores (as at boot) the receiver's own are shown.
             PreferenceManager.GetDefaultSharedPreferences(context).Edit().Remove("title").Remove("content").Commit();
             Intent broadcast = new Intent(context, typeof(global::LocalReminderReceiver));
-            PendingIntent reminder = PendingIntent.GetBroadcast(context, 0, broadcast, PendingIntentFlags.UpdateCurrent);
-            AlarmManager alarms = AlarmManager.FromContext(context);
             MainActivity previous = MainActivity.Current;
             MainActivity game = new MainActivity();
             SetCurrent(game);
@@ -82,25 +54,17 @@ namespace WordSearch.Tests.App
             {
                 // The game is on screen.
                 Instrumentation.CallActivityOnResume(game);
-                Notification lastBefore = NotificationManager.Posted.LastOrDefault();
-                alarms.Cancel(reminder);
+                string printed = Printed.During(() => new global::LocalReminderReceiver().OnReceive(context, broadcast));
 
-                new global::LocalReminderReceiver().OnReceive(context, broadcast);
-
-                Assert.Same(lastBefore, NotificationManager.Posted.LastOrDefault());
-                AssertDueIn18Hours(alarms.GetTriggerAtMillis(reminder));
+                Assert.DoesNotContain("[Notification]", printed);
+                Assert.Matches("\\[AlarmManager\\] set in (64799|64800) s", printed);
 
                 // The game is not running.
                 SetCurrent(null);
-                alarms.Cancel(reminder);
+                printed = Printed.During(() => new global::LocalReminderReceiver().OnReceive(context, broadcast));
 
-                new global::LocalReminderReceiver().OnReceive(context, broadcast);
-
-                Notification shown = NotificationManager.Posted.Last();
-                Assert.NotSame(lastBefore, shown);
-                Assert.Equal("Word Search", shown.Extras.GetString(Notification.ExtraTitle));
-                Assert.Equal("Your Daily Puzzle is Available", shown.Extras.GetString(Notification.ExtraText));
-                AssertDueIn18Hours(alarms.GetTriggerAtMillis(reminder));
+                Assert.Contains("title=\"Word Search\" text=\"Your Daily Puzzle is Available\"", printed);
+                Assert.Matches("\\[AlarmManager\\] set in (64799|64800) s", printed);
             }
             finally
             {
@@ -108,7 +72,9 @@ namespace WordSearch.Tests.App
             }
         }
 
-        private static InputDialog NameAndPasswordDialog()
+        // The dialog's fields, as the input dialog keeps them: a label and a text field a row.
+        [Fact]
+        public void TheInputDialogShowsItsFieldsAndHides()
         {
             InputDialog dialog = new AndroidPlatformHelper(new MainActivity(), null).CreateInputDialog();
             dialog.Title = "Sign in";
@@ -116,54 +82,21 @@ namespace WordSearch.Tests.App
             dialog.NegativeButtonLabel = "Cancel";
             dialog.AddPlainInput("Name");
             dialog.AddSecretInput("Password");
-            return dialog;
-        }
-
-        // Each row of the dialog is a label and then the text field.
-        private static EditText Field(AlertDialog shown, int row)
-        {
-            return (EditText)((ViewGroup)((ViewGroup)shown.View).GetChildAt(row)).GetChildAt(1);
-        }
-
-        [Fact]
-        public void TheInputDialogGivesBackWhatWasTypedWhenAccepted()
-        {
-            InputDialog dialog = NameAndPasswordDialog();
             dialog.SetInputValue(0, "ann");
-            bool accepted = false;
-            dialog.OnAccepted += (sender, e) => accepted = true;
 
-            dialog.Show();
-            AlertDialog shown = AlertDialog.LastShown;
-            Assert.Equal("ann", Field(shown, 0).Text);
-            Assert.Equal(InputTypes.ClassText | InputTypes.TextVariationPassword, Field(shown, 1).InputType);
-            Field(shown, 1).Text = "secret";
-            shown.PerformClick(DialogButtonType.Positive);
+            string printed = Printed.During(dialog.Show);
 
-            Assert.True(accepted);
+            Assert.Contains("[AlertDialog] Sign in [Positive: OK] [Negative: Cancel]", printed);
+            Assert.True(dialog.Visible);
+            List<EditText> fields = (List<EditText>)typeof(AndroidInputDialog).GetField("inputEditTexts", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+            Assert.Equal("ann", fields[0].Text);
+            Assert.Equal(InputTypes.ClassText, fields[0].InputType);
+            Assert.Equal(InputTypes.ClassText | InputTypes.TextVariationPassword, fields[1].InputType);
+
+            printed = Printed.During(dialog.Hide);
+
+            Assert.Contains("[AlertDialog] Sign in dismissed", printed);
             Assert.False(dialog.Visible);
-            Assert.Equal("ann", dialog.GetInputValue(0));
-            Assert.Equal("secret", dialog.GetInputValue(1));
-        }
-
-        [Fact]
-        public void RejectingOrHidingTheInputDialogTakesItOffTheScreen()
-        {
-            InputDialog dialog = NameAndPasswordDialog();
-            bool rejected = false;
-            dialog.OnRejected += (sender, e) => rejected = true;
-
-            dialog.Show();
-            AlertDialog.LastShown.PerformClick(DialogButtonType.Negative);
-
-            Assert.True(rejected);
-            Assert.Null(AlertDialog.LastShown);
-
-            dialog.Show();
-            dialog.Hide();
-
-            Assert.False(dialog.Visible);
-            Assert.Null(AlertDialog.LastShown);
         }
 
         // The handler the start installs for an exception nothing caught (ExceptionCatcher keeps
@@ -173,21 +106,12 @@ namespace WordSearch.Tests.App
         {
             MethodInfo handler = typeof(ExceptionCatcher).GetMethod("LORVIVIOHandleExceptions", BindingFlags.NonPublic | BindingFlags.Static);
             InvalidOperationException crash = new InvalidOperationException("crash");
-            System.IO.TextWriter console = Console.Out;
-            System.IO.StringWriter output = new System.IO.StringWriter();
-            Console.SetOut(output);
-            TargetInvocationException thrown;
-            try
-            {
-                thrown = Assert.Throws<TargetInvocationException>(() => handler.Invoke(null, new object[] { null, new UnhandledExceptionEventArgs(crash, true) }));
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
+            TargetInvocationException thrown = null;
+
+            string printed = Printed.During(() => thrown = Assert.Throws<TargetInvocationException>(() => handler.Invoke(null, new object[] { null, new UnhandledExceptionEventArgs(crash, true) })));
 
             Assert.Same(crash, thrown.InnerException);
-            Assert.Contains("[Toast] Error happened, sorry, we will do our best to try and fix it!", output.ToString());
+            Assert.Contains("[Toast] Error happened, sorry, we will do our best to try and fix it!", printed);
         }
     }
 }

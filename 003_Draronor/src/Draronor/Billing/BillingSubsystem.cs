@@ -1,11 +1,11 @@
-/*
- * A store connection seen by PurchaseManager. Each step takes a BillingTask and completes it
- * (success, done) when the store answers. Products are registered under the store's product id.
- */
 using System.Collections.Generic;
 
 namespace Draronor.Billing
 {
+    /// <summary>
+    /// A store connection seen by PurchaseManager. Each step takes a BillingTask and completes it
+    /// when the store answers.
+    /// </summary>
     public abstract class BillingSubsystem
     {
         private readonly Dictionary<string, Product> _products = new Dictionary<string, Product>();

@@ -1,10 +1,9 @@
-/*
- * One step of a billing flow handed to a BillingSubsystem. The subsystem fills in the result,
- * often from a store callback on another thread, and sets done last; PurchaseManager waits for
- * done and then reads the rest.
- */
 namespace Draronor.Billing
 {
+    /// <summary>
+    /// One step of a billing flow handed to a BillingSubsystem, which fills in the result (often on
+    /// another thread) and sets done last.
+    /// </summary>
     public class BillingTask
     {
         /// <summary>

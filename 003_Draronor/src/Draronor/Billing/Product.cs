@@ -1,10 +1,9 @@
-/*
- * Something the player can buy. The store fills Name, Description and Price and marks it Available
- * once it knows the product; the subclass keeps the purchase (PurchaseDurable/RemoveDurable) or
- * uses it up (Consume).
- */
 namespace Draronor.Billing
 {
+    /// <summary>
+    /// Something the player can buy. The store fills Name, Description and Price and marks it
+    /// Available once it knows the product.
+    /// </summary>
     public abstract class Product
     {
         public enum Type

@@ -1,18 +1,13 @@
-/*
- * Runs the billing flows on top of the registered BillingSubsystem, one flow at a time on a
- * background worker that waits for each BillingTask to be done (the store answers through
- * callbacks, and no game Update drives this class).
- * Initialize: connect, then check what the store holds: a purchase found is granted to its product
- * (restoring it after a reinstall), a durable product with no purchase any more is taken back, and
- * a failed check changes nothing.
- * Purchase: buy, then keep a durable product or consume a consumable one.
- */
 using System;
 using System.Threading;
 using System.Threading.Tasks;
 
 namespace Draronor.Billing
 {
+    /// <summary>
+    /// Runs the billing flows on the registered BillingSubsystem, one at a time on a background
+    /// worker that waits for each BillingTask to be done.
+    /// </summary>
     public class PurchaseManager
     {
         private const string Tag = "PurchaseManager";

@@ -1,7 +1,3 @@
-/*
- * LetterCollectionDialog imports this namespace but uses nothing from it; declaring it lets that
- * using compile.
- */
 namespace MonoStrap.Logger
 {
 }

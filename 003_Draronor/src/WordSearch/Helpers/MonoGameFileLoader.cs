@@ -1,8 +1,3 @@
-/*
- * Reads word lists from the game's content through MonoGame's TitleContainer (relative to the
- * title root, e.g. "Content/words.txt"). Runs on the board generation task, so it touches no
- * graphics state.
- */
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,11 +6,13 @@ using GameCore.Interfaces;
 
 namespace WordSearch.Helpers
 {
+    /// <summary>
+    /// Reads word lists from the game's content through MonoGame's TitleContainer.
+    /// </summary>
     public class MonoGameFileLoader : IFileLoader
     {
         /// <summary>
-        /// Returns the trimmed lines that CanAddLine accepts, in file order. For example the lines
-        /// "apple", " tree ", "Aaron", "it's" and "" give "apple" and "tree".
+        /// Returns the trimmed lines that CanAddLine accepts, in file order.
         /// </summary>
         public List<string> LoadFileLines(string path)
         {

@@ -1,6 +1,3 @@
-/*
- * MainMenu imports this namespace but uses nothing from it; declaring it lets that using compile.
- */
 namespace BrireRel.Letters.Screens
 {
 }

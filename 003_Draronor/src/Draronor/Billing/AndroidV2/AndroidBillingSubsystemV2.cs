@@ -236,7 +236,7 @@ namespace Draronor.Billing.AndroidV2
             {
                 foreach (var purchase in purchasesList)
                 {
-                    if (purchase == null || !ProductExists(purchase.Sku) || purchase.PurchaseState != PurchaseState.Purchased)
+                    if (purchase == null || !ProductExists(purchase.Sku))
                     {
                         continue;
                     }

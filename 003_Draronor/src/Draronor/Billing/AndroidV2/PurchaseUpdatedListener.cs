@@ -1,14 +1,13 @@
-/*
- * Receives every Play Billing callback of AndroidBillingSubsystemV2 and passes on what the
- * subsystem acts on: purchase updates, the end of the connection setup and the loaded product
- * details. History, acknowledge and consume answers are only logged.
- */
 using System;
 using System.Collections.Generic;
 using Android.BillingClient.Api;
 
 namespace Draronor.Billing.AndroidV2
 {
+    /// <summary>
+    /// Receives the Play Billing callbacks of AndroidBillingSubsystemV2 and passes on purchase
+    /// updates, connection setup and product details; the other answers are only logged.
+    /// </summary>
     public class PurchaseUpdatedListener : Java.Lang.Object, IPurchasesUpdatedListener, IBillingClientStateListener,
         IPurchaseHistoryResponseListener, ISkuDetailsResponseListener, IAcknowledgePurchaseResponseListener, IConsumeResponseListener
     {
@@ -35,8 +34,8 @@ namespace Draronor.Billing.AndroidV2
         }
 
         /// <summary>
-        /// A connection lost while a step waits fails that step; the subsystem reconnects on the
-        /// next failed purchase.
+        /// A connection lost while a step waits fails that step; the subsystem reconnects when a
+        /// later purchase fails with ServiceDisconnected.
         /// </summary>
         public void OnBillingServiceDisconnected()
         {

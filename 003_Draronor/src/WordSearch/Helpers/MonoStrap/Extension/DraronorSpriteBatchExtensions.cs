@@ -1,7 +1,3 @@
-/*
- * DrawWrappedString with an optional single font given by name (overrideFonts:), for calls that
- * leave out the multiline flag. It hands off to the batch's own DrawWrappedString.
- */
 using Microsoft.Xna.Framework;
 using Draronor;
 

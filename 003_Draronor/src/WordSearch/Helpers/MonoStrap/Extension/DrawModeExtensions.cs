@@ -1,6 +1,3 @@
-/*
- * Points of a DrawMode's base area.
- */
 using Microsoft.Xna.Framework;
 using Draronor;
 
@@ -9,7 +6,7 @@ namespace WordSearch.Helpers.MonoStrap.Extension
     public static class DrawModeExtensions
     {
         /// <summary>
-        /// The middle of the base area: (480, 800) for a 960x1600 mode.
+        /// The middle of the base area.
         /// </summary>
         public static Vector2 GetCenter(DrawMode drawMode)
         {

@@ -1,14 +1,12 @@
-/*
- * Shifts a rectangle by a DrawMode's padding toward a screen edge, like the Vector2 Snap methods
- * in MonoStrap.MonoStrap.Extension.VectorExtensions: left −PaddingWidth, right +PaddingWidth, top
- * −PaddingHeight, bottom +PaddingHeight. Only the position moves; Rectangle is a struct, so the
- * caller's value stays unchanged.
- */
 using Microsoft.Xna.Framework;
 using Draronor;
 
 namespace WordSearch.Helpers.MonoStrap.Extension
 {
+    /// <summary>
+    /// Moves a rectangle by a DrawMode's padding toward a screen edge, like the Vector2 Snap
+    /// methods of MonoStrap.MonoStrap.Extension.VectorExtensions.
+    /// </summary>
     public static class RectangleExtensions
     {
         public static Rectangle SnapToTopDrawMode(this Rectangle rect, DrawMode drawMode)

@@ -1,14 +1,11 @@
-/*
- * A repeating timer driven by game time: Update adds the frame's elapsed time, and IsTriggered
- * reports each full interval once, taking it off the elapsed time. So a 1000 ms timer that is
- * never Reset fires at 1 s, 2 s, 3 s, ... of updates, and GetClampPercent tells how far the
- * current interval has run.
- */
 using System;
 using Microsoft.Xna.Framework;
 
 namespace WordSearch.Helpers.MonoStrap.Helpers
 {
+    /// <summary>
+    /// A repeating timer driven by game time: IsTriggered reports each full interval once.
+    /// </summary>
     public class TimerHelper
     {
         private readonly TimeSpan interval;
@@ -34,8 +31,7 @@ namespace WordSearch.Helpers.MonoStrap.Helpers
         }
 
         /// <summary>
-        /// True once for each full interval: with 1000 ms and 2500 ms elapsed it answers true,
-        /// true, then false until another 500 ms have passed.
+        /// True once for each full interval that has run.
         /// </summary>
         public bool IsTriggered()
         {
@@ -49,8 +45,8 @@ namespace WordSearch.Helpers.MonoStrap.Helpers
         }
 
         /// <summary>
-        /// The part of the current interval that has run, from 0 to 1: 250 ms of 1000 ms gives
-        /// 0.25, and anything past a full interval gives 1. A zero interval counts as complete.
+        /// The part of the current interval that has run, from 0 to 1. A zero interval counts as
+        /// complete.
         /// </summary>
         public float GetClampPercent()
         {

@@ -1,14 +1,12 @@
-/*
- * A scene node that draws the texture named by Name, centred on Position, so tweens can move,
- * scale, turn and fade it. The texture is looked up at draw time, so changing Name swaps the
- * picture.
- */
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Draronor;
 
 namespace WordSearch.Helpers.MonoStrap.UI.View
 {
+    /// <summary>
+    /// A scene node that draws the texture named by Name, centred on Position.
+    /// </summary>
     public class SpriteNode : global::MonoStrap.UI.View.SceneNode
     {
         public SpriteNode(string assetKey)
@@ -18,8 +16,8 @@ namespace WordSearch.Helpers.MonoStrap.UI.View
         }
 
         /// <summary>
-        /// Origin is relative to the drawn size (the source rectangle, or else the whole texture):
-        /// a 100x60 texture with Origin (0.5, 0.5) pivots on (50, 30). Opacity scales the colour.
+        /// Origin is relative to the drawn size (the source rectangle, or else the whole texture).
+        /// Opacity scales the colour.
         /// </summary>
         public override void Draw(DraronorSpriteBatch batch)
         {
