@@ -12,10 +12,10 @@ using System.Threading.Tasks;
 namespace WordSearch.Tests.App
 {
     // The ad service of the test run, on 127.0.0.1: it answers each request with the reply its
-    // path is given (404 for others) and keeps what it was sent. The app reads the ADSERVICE_URL
-    // setting once, so it names this server before any test runs; the game's session gets a
-    // session id, the banner refresh time, a video mediation order and the mediation log turned on
-    // (a failed post to the log ends the app, whose crash handler throws unobserved task errors).
+    // path is given ("result:ok" for others, as the app's crash handler ends it on a failed log
+    // post that no one awaits) and keeps what it was sent. The app reads the ADSERVICE_URL setting
+    // once, so it names this server before any test runs; the game's session gets a session id,
+    // the banner refresh time, a video mediation order and the mediation log turned on.
     internal class AdServer
     {
         public static readonly TimeSpan Timeout = TimeSpan.FromSeconds(10);
@@ -31,7 +31,6 @@ namespace WordSearch.Tests.App
         {
             Shared = new AdServer();
             Shared.Reply("/adservice/session", "session:41", "refresh:90", "mediation:" + Base64(Mediation("VideoAd", "Amazon", "Zenteza")), "mediationlog:1");
-            Shared.Reply("/adservice/mediation/v1/log", "ok");
             Environment.SetEnvironmentVariable("ADSERVICE_URL", Shared.Root + "/adservice");
         }
 
@@ -72,24 +71,25 @@ namespace WordSearch.Tests.App
             }
         }
 
-        // The first request so far or to come, as "METHOD /path?query" and, when it has one, "\n"
-        // and its body, that is for the path and holds the text.
+        // The first request so far for the path that holds the text, as "METHOD /path?query"
+        // and, when it has one, "\n" and its body; null when none came.
+        public string Received(string methodAndPath, string holding = "")
+        {
+            lock (requests)
+            {
+                return requests.FirstOrDefault(r => r.StartsWith(methodAndPath + "?") && r.Contains(holding));
+            }
+        }
+
+        // The same, waiting for it when the app sends it on a thread of its own.
         public string WaitFor(string methodAndPath, string holding = "")
         {
             DateTime end = DateTime.Now + Timeout;
-            while (DateTime.Now < end)
+            while (Received(methodAndPath, holding) == null && DateTime.Now < end)
             {
-                lock (requests)
-                {
-                    string request = requests.FirstOrDefault(r => r.StartsWith(methodAndPath + "?") && r.Contains(holding));
-                    if (request != null)
-                    {
-                        return request;
-                    }
-                }
                 Thread.Sleep(20);
             }
-            throw new TimeoutException("no request " + methodAndPath + " holding " + holding);
+            return Received(methodAndPath, holding) ?? throw new TimeoutException("no request " + methodAndPath + " holding " + holding);
         }
 
         private async Task Serve()
@@ -101,13 +101,12 @@ namespace WordSearch.Tests.App
                 byte[] reply;
                 lock (replies)
                 {
-                    replies.TryGetValue(context.Request.Url.AbsolutePath, out reply);
+                    if (!replies.TryGetValue(context.Request.Url.AbsolutePath, out reply))
+                    {
+                        reply = Encoding.UTF8.GetBytes("result:ok\n");
+                    }
                 }
-                context.Response.StatusCode = reply == null ? 404 : 200;
-                if (reply != null)
-                {
-                    context.Response.OutputStream.Write(reply, 0, reply.Length);
-                }
+                context.Response.OutputStream.Write(reply, 0, reply.Length);
                 context.Response.Close();
                 lock (requests)
                 {

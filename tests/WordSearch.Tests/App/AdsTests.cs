@@ -1,24 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using Android.App;
 using Draronor.Advertising;
-using Draronor.Advertising.Zenteza;
-using Microsoft.Xna.Framework;
 using SimpleWordSearch;
 using WordSearch.GameModel;
 using WordSearch.Screens;
 
 namespace WordSearch.Tests.App
 {
-    // AdManager and its controllers are singletons: each test uses zone ids and placements of its
-    // own (the game's fixed zones only where the screen code names them) and puts back the
-    // selector it replaces.
+    // The ad zones MainActivity registers, as the game's screens use them. AdManager and its
+    // controllers are singletons: a test puts back the selector it replaces.
     [Collection(AppDataCollection.Name)]
     public class AdsTests
     {
-        private static readonly GameTime Frame = new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(1 / 60.0));
-
         // A video that loads at once and, when shown, either plays to its end or is skipped.
         private class SkippableVideo : AdProvider
         {
@@ -39,78 +33,22 @@ namespace WordSearch.Tests.App
             }
         }
 
-        // Frames until the check holds; the stand-ins load at once, so a few frames do.
-        private static void UpdateUntil(Func<bool> ready)
-        {
-            for (int frame = 0; frame < 10 && !ready(); frame++)
-            {
-                AdManager.Instance.Update(Frame);
-            }
-            Assert.True(ready());
-        }
-
-        // With no mediation config the selector picks nothing for 30 s and then takes the
-        // providers in turn, as this selector does.
-        private static void WithProvidersInTurn(Action test)
-        {
-            IProviderSelector video = AdManager.Instance.VideoAdController.ProviderSelector;
-            IProviderSelector interstitial = AdManager.Instance.InterstitialAdController.ProviderSelector;
-            AdManager.Instance.VideoAdController.ProviderSelector = new CyclingProviderSelector();
-            AdManager.Instance.InterstitialAdController.ProviderSelector = new CyclingProviderSelector();
-            try
-            {
-                AdManager.Instance.Update(Frame);
-                test();
-            }
-            finally
-            {
-                AdManager.Instance.Update(Frame);
-                AdManager.Instance.VideoAdController.ProviderSelector = video;
-                AdManager.Instance.InterstitialAdController.ProviderSelector = interstitial;
-            }
-        }
-
-        [Fact]
-        public void AVideoLoadsThenPlaysToTheEnd()
-        {
-            WithProvidersInTurn(() =>
-            {
-                VideoAdController videos = AdManager.Instance.VideoAdController;
-                ZentezaClient client = new ZentezaClient(Application.Context, "ads-test");
-                AdManager.Instance.RegisterVideoAdProvider(901, client.CreateVideoAdProvider("ads-test-901"));
-                bool? finished = null;
-                bool? closed = null;
-
-                UpdateUntil(() => videos.IsVideoAvailable(901));
-                videos.PlayVideo(901, result => finished = result, result => closed = result);
-
-                Assert.True(finished);
-                Assert.Null(closed);
-                Assert.True(AdManager.Instance.ShowingAnyAd);
-                AdManager.Instance.Update(Frame);
-                Assert.True(closed);
-                Assert.False(AdManager.Instance.ShowingAnyAd);
-            });
-        }
-
+        // While the daily video plays, the hint video is not shown and stays ready.
         [Fact]
         public void ASecondVideoWhileOneIsOpenIsNotShown()
         {
-            WithProvidersInTurn(() =>
+            GameTestHost.Run(game =>
             {
                 VideoAdController videos = AdManager.Instance.VideoAdController;
-                ZentezaClient client = new ZentezaClient(Application.Context, "ads-test");
-                AdManager.Instance.RegisterVideoAdProvider(902, client.CreateVideoAdProvider("ads-test-902"));
-                AdManager.Instance.RegisterVideoAdProvider(903, client.CreateVideoAdProvider("ads-test-903"));
                 int secondCallbacks = 0;
+                game.StepUntil(() => videos.IsVideoAvailable(VideoAdZone.DailyPuzzle) && videos.IsVideoAvailable(VideoAdZone.WordHint), TimeSpan.FromSeconds(60));
 
-                UpdateUntil(() => videos.IsVideoAvailable(902) && videos.IsVideoAvailable(903));
-                videos.PlayVideo(902);
-                videos.PlayVideo(903, result => secondCallbacks++, result => secondCallbacks++);
-                AdManager.Instance.Update(Frame);
+                videos.PlayVideo(VideoAdZone.DailyPuzzle);
+                videos.PlayVideo(VideoAdZone.WordHint, result => secondCallbacks++, result => secondCallbacks++);
+                game.Step();
 
                 Assert.Equal(0, secondCallbacks);
-                Assert.True(videos.IsVideoAvailable(903));
+                Assert.True(videos.IsVideoAvailable(VideoAdZone.WordHint));
             });
         }
 
@@ -142,9 +80,13 @@ namespace WordSearch.Tests.App
         [Fact]
         public void BackFromAGamePlaysAnInterstitialAtMostOncePer300SecondsAndNeverWithRemoveAds()
         {
-            GameTestHost.Run(game => WithProvidersInTurn(() =>
+            GameTestHost.Run(game =>
             {
+                // The session's mediation order has no interstitials, so the selector would wait
+                // 30 s before taking the providers in turn, as this one does at once.
                 InterstitialAdController interstitials = AdManager.Instance.InterstitialAdController;
+                IProviderSelector selector = interstitials.ProviderSelector;
+                interstitials.ProviderSelector = new CyclingProviderSelector();
                 FieldInfo lastShow = typeof(GameModelUI).GetField("TimeOfLastGameOverInterstitialAdShow", BindingFlags.Instance | BindingFlags.NonPublic);
                 bool BackShowsAnInterstitial()
                 {
@@ -170,7 +112,8 @@ namespace WordSearch.Tests.App
 
                 RemoveAdsProduct.Current.RemoveDurable();
                 Assert.True(BackShowsAnInterstitial());
-            }));
+                interstitials.ProviderSelector = selector;
+            });
         }
 
         // The hint button offers the WordHint video; only a video played to its end marks a word.

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Draronor;
+using Draronor.Advertising;
 using GameCore;
 using Microsoft.Xna.Framework;
 using WordSearch.GameModel;
@@ -28,6 +30,7 @@ namespace WordSearch.Tests.App
         private const int ColorButton = 3;
         private const int GrayscaleButton = 4;
         private const int ResetButton = 5;
+        private const int AboutButton = 7;
 
         [Fact]
         public void TheFirstDailyPuzzleIsARandomOneThenTheNextComes18HoursAfterTheLast()
@@ -61,8 +64,10 @@ namespace WordSearch.Tests.App
             Assert.InRange(DateTime.Now - settings.DailyPuzzleTimer, TimeSpan.Zero, TimeSpan.FromMinutes(1));
         }
 
+        // After the daily win, Continue offers a video for another daily puzzle; Yes plays it and
+        // starts a new daily board.
         [Fact]
-        public void TheDailyPuzzleStartsFromTheMenuOverARunningGameAndItsWinAddsFiveStars()
+        public void TheDailyPuzzleStartsFromTheMenuOverARunningGameItsWinAddsFiveStarsAndAVideoGivesAnother()
         {
             GameTestHost.Run(game =>
             {
@@ -93,16 +98,23 @@ namespace WordSearch.Tests.App
                 Assert.True(game.Model.GameWon);
                 game.StepFor(TimeSpan.FromSeconds(2.5));
                 DailyGameOverDialog over = Assert.IsType<DailyGameOverDialog>(game.Model.ActiveChild);
+                game.StepUntil(() => AdManager.Instance.VideoAdController.IsVideoAvailable(VideoAdZone.DailyPuzzle), TimeSpan.FromSeconds(60));
                 game.Tap(over, ContinueButton);
-                game.FinishTransitions();
-                Assert.True(game.Menu.Visible);
+                game.StepFor(TimeSpan.FromSeconds(1));
 
                 // The stars are saved, and the daily is used up until the next one.
                 AppSettingsManager.LoadSettings();
-                AppSettingsManager.AppSettings.CheckDailyPuzzle();
                 Assert.Equal(5, AppSettingsManager.AppSettings.ColectedStars);
                 Assert.False(AppSettingsManager.AppSettings.PlayingDailyPuzzle);
                 Assert.False(AppSettingsManager.AppSettings.DailyPuzzleAvailable);
+
+                Board won = game.Model.Board;
+                game.Tap(Assert.IsType<DailyWatchAdForNewDailyDialog>(game.Model.ActiveChild), YesButton);
+                game.WaitForBoard();
+                Assert.NotSame(won, game.Model.Board);
+                Assert.True(game.Model.DailyPuzzle);
+                Assert.True(AppSettingsManager.AppSettings.PlayingDailyPuzzle);
+                Assert.All(game.Model.Board.FilledWords, w => Assert.Contains(w.ToString(), theme));
             });
         }
 
@@ -175,6 +187,35 @@ namespace WordSearch.Tests.App
                 Assert.Equal(0, AppSettingsManager.AppSettings.ColectedStars);
                 AppSettingsManager.LoadSettings();
                 Assert.Equal(0, AppSettingsManager.AppSettings.ColectedStars);
+            });
+        }
+
+        // About shows the instructions page, whose version element the version script fills when
+        // the page has loaded; the close button hides it again.
+        [Fact]
+        public void AboutShowsTheInstructionsPageWithTheAppVersion()
+        {
+            GameTestHost.Run(game =>
+            {
+                game.Reset();
+                game.Tap(game.Menu, SettingsButton);
+                JalviNoComponent settings = game.Menu.ActiveChild;
+
+                string printed = Printed.During(() =>
+                {
+                    game.Tap(settings, AboutButton);
+                    game.StepFor(TimeSpan.FromSeconds(1));
+                });
+
+                Match shown = Regex.Match(printed, @"\[WebView\] shown: file://(\S+instructions\.html)");
+                Assert.True(shown.Success);
+                Assert.Matches(@"\[WebView\] evaluate script \(\d+ chars\) on file://" + Regex.Escape(shown.Groups[1].Value), Printed.All);
+                Assert.Contains("class=\"app-version\"", File.ReadAllText(shown.Groups[1].Value));
+                Assert.Contains("textContent = '1.0'", JavascriptUtils.GetJavascriptHtmlVersionInjectorCode());
+
+                printed = Printed.During(() => game.Tap(settings.ActiveChild, CloseButton));
+
+                Assert.Contains("[WebView] hidden: file://" + shown.Groups[1].Value, printed);
             });
         }
     }

@@ -1,11 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Dalmelor;
 using Dalmelor.Mediation;
+using DalmelorUIHelpers;
 using Draronor.Advertising;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Newtonsoft.Json;
 
 namespace WordSearch.Tests.App
@@ -69,6 +74,43 @@ namespace WordSearch.Tests.App
             DalmelorImpressionReporting.OnAppSuspend();
 
             Assert.Matches(new Regex(@"\nADREQUEST@\d+:2,0,0\s*$"), server.WaitFor("POST /adservice/mediation/v1/log", "ADREQUEST@"));
+        }
+
+        // Coming back to the game when the session is 12 hours old starts a second session,
+        // whose popup shows once over the game screen; Yes opens the promoted game in the store
+        // and logs the click.
+        [Fact]
+        public void TheSecondSessionsPopupShowsAndYesOpensTheStoreAndLogsTheClick()
+        {
+            SessionStarted();
+            GameTestHost.Run(game =>
+            {
+                using (MemoryStream image = new MemoryStream())
+                {
+                    new Texture2D(game.Game.GraphicsDevice, 4, 2).SaveAsPng(image, 4, 2);
+                    server.Reply("/img/popup9.png", image.ToArray());
+                }
+                server.Reply("/adservice/popup", "result:ok", "popup-9,id:9", "popup-9,marketId:com.example.popup",
+                    "popup-9,image:" + server.Root + "/img/popup9.png", "popup-9,priority:1",
+                    "popup-9,dateStart:" + DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd"), "popup-9,dateEnd:" + DateTime.Now.AddDays(1).ToString("yyyy-MM-dd"),
+                    "popup-9,impressionCap:2", "popup-9:done");
+                game.Reset();
+                game.Tap(game.Menu, 0);
+                game.WaitForBoard();
+
+                typeof(Dalmelor.FenleRex).GetField("_timeWhenToForceStartNewSession", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, DateTime.Now);
+                typeof(Game).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(game.Game, new object[] { game.Game, EventArgs.Empty });
+                game.StepUntil(() => game.Model.ActiveChild is AdPopupDialogUI, TimeSpan.FromMinutes(10));
+                game.StepFor(TimeSpan.FromSeconds(1));
+
+                string printed = Printed.During(() => game.Tap(game.Model.ActiveChild, 0));
+
+                Assert.Contains("[StartActivity] Intent { act=android.intent.action.VIEW dat=market://details?id=com.example.popup", printed);
+                Assert.Null(game.Model.ActiveChild);
+                // Shown once, it waits for its next turn.
+                Assert.Null(DalmelorPopupLib.CheckIfPopupShouldBeShown());
+            });
+            server.WaitFor("GET /adservice/popuplog", "popup=9&action=click");
         }
 
         private static string PromoBlock(string id, int priority, bool withMarket)

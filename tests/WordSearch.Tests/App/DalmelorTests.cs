@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using Dalmelor;
+using Newtonsoft.Json;
 
 namespace WordSearch.Tests.App
 {
@@ -22,17 +23,23 @@ namespace WordSearch.Tests.App
             }
         }
 
-        private static void StartSessions(int count)
+        // Dalmelor's cache as the start after that many sessions reads it from its file (the
+        // game's session callbacks are not run); the game's own cache is put back after.
+        private static void AfterSessions(int count, Action test)
         {
-            Dalmelor.FenleRex._commonCache = new Dalmelor.FenleRex.DalmelorCommonCache();
-            for (int i = 0; i < count; i++)
+            Dalmelor.FenleRex.DalmelorCommonCache cache = Dalmelor.FenleRex._commonCache;
+            Dalmelor.FenleRex._commonCache = JsonConvert.DeserializeObject<Dalmelor.FenleRex.DalmelorCommonCache>("{\"_sessionCount\":" + count + "}");
+            try
             {
-                Dalmelor.FenleRex._commonCache.OnNewSessionStartedSuccessfully(null);
+                test();
+            }
+            finally
+            {
+                Dalmelor.FenleRex._commonCache = cache;
             }
         }
 
-        // A campaign from yesterday to tomorrow (or to lastDay), shown at most twice: one showing
-        // per 16 hours.
+        // A campaign from yesterday to tomorrow (or to lastDay), shown at most twice.
         private static PopupResult CachedPopup(int shown = 0, int lastDay = 1)
         {
             string json = "{\"id\":\"7\",\"priority\":1,\"clickUrl\":null,\"imageKey\":\"http://127.0.0.1/img/popup7.png\","
@@ -46,33 +53,15 @@ namespace WordSearch.Tests.App
         }
 
         [Fact]
-        public void APopupIsShownOnceThenWaitsForItsNextTurn()
+        public void APopupShowsFromTheSecondSessionOnWithinItsDaysAndBelowItsCap()
         {
-            StartSessions(2);
-            PopupResult popup = CachedPopup();
-
-            Assert.True(popup.IsStillValidToShowToUser());
-
-            DalmelorPopupLib.MarkThatPopupHasBeenShown(popup);
-
-            Assert.False(popup.IsStillValidToShowToUser());
-        }
-
-        [Fact]
-        public void NoPopupInTheFirstSession()
-        {
-            StartSessions(1);
-
-            Assert.False(CachedPopup().IsStillValidToShowToUser());
-        }
-
-        [Fact]
-        public void NoPopupAfterItsLastDayOrOnceItsCapIsReached()
-        {
-            StartSessions(2);
-
-            Assert.False(CachedPopup(lastDay: -1).IsStillValidToShowToUser());
-            Assert.False(CachedPopup(shown: 2).IsStillValidToShowToUser());
+            AfterSessions(1, () => Assert.False(CachedPopup().IsStillValidToShowToUser()));
+            AfterSessions(2, () =>
+            {
+                Assert.True(CachedPopup().IsStillValidToShowToUser());
+                Assert.False(CachedPopup(lastDay: -1).IsStillValidToShowToUser());
+                Assert.False(CachedPopup(shown: 2).IsStillValidToShowToUser());
+            });
         }
 
         private static string CachedPromo(string id, int priority, DateTime retrieved)
@@ -127,8 +116,7 @@ namespace WordSearch.Tests.App
         [Fact]
         public async Task TheSessionCacheKeepsNonAsciiText()
         {
-            Dalmelor.FenleRex.DalmelorCommonCache cache = new Dalmelor.FenleRex.DalmelorCommonCache();
-            cache.OnNewSessionStartedSuccessfully(null, new global::FenleRex.TestOption { optkey = "k1", name = "Größe" });
+            Dalmelor.FenleRex.DalmelorCommonCache cache = JsonConvert.DeserializeObject<Dalmelor.FenleRex.DalmelorCommonCache>("{\"_sessionCount\":1,\"_abTestData\":{\"optkey\":\"k1\",\"name\":\"Größe\"}}");
 
             await Dalmelor.FenleRex.DalmelorCommonCache.SaveCachAsync("utf8test.dat", cache);
             Dalmelor.FenleRex.DalmelorCommonCache loaded = await Dalmelor.FenleRex.DalmelorCommonCache.LoadCacheAsync("utf8test.dat");

@@ -219,7 +219,8 @@ namespace WordSearch.Tests.App
         }
 
         // Runs 35 ms frames until the condition holds; fails after the given game time or after
-        // a minute of real time (the board is built on a task of its own).
+        // a minute of real time (the board is built, and the servers answer, on threads of their
+        // own).
         public void StepUntil(Func<bool> condition, TimeSpan within)
         {
             TimeSpan until = total + within;

@@ -17,6 +17,7 @@ namespace WordSearch.Tests.App
         private const int BackButton = 0;
         private const int YesButton = 0;
         private const int NoButton = 1;
+        private const int RateButton = 0;
 
         private static void StartFirstGame(HostGame game)
         {
@@ -137,6 +138,37 @@ namespace WordSearch.Tests.App
                 return game.Model.ActiveChild == null;
             }, TimeSpan.FromSeconds(60));
             return AppSettingsManager.AppSettings.ColectedStars;
+        }
+
+        // New game after the fourth game's win asks for a review; Rate opens the game's store
+        // page and is remembered, so the prompt does not come back.
+        [Fact]
+        public void RateInTheReviewPromptOpensTheStoreAndIsRemembered()
+        {
+            GameTestHost.Run(game =>
+            {
+                StartFirstGame(game);
+                AppSettingsManager.AppSettings.GamesPlayed = 4;
+                foreach (Word word in ListedWords(game))
+                {
+                    game.Find(word);
+                }
+                game.StepFor(TimeSpan.FromSeconds(2.5));
+                GameOverDialog dialog = Assert.IsType<GameOverDialog>(game.Model.ActiveChild);
+                game.StepUntil(() =>
+                {
+                    game.Tap(dialog, NewGameButton);
+                    return dialog.ActiveChild != null;
+                }, TimeSpan.FromSeconds(60));
+                game.StepFor(TimeSpan.FromSeconds(1));
+
+                string printed = Printed.During(() => game.Tap(Assert.IsType<ReviewDialog>(dialog.ActiveChild), RateButton));
+
+                Assert.Contains("[StartActivity] Intent { act=android.intent.action.VIEW dat=market://details?id=com.draronor.simplewordsearch", printed);
+                Assert.Null(game.Model.ActiveChild);
+                AppSettingsManager.LoadSettings();
+                Assert.True(AppSettingsManager.AppSettings.ReviewedGameAlready);
+            });
         }
 
         [Fact]

@@ -1,5 +1,3 @@
-using Draronor;
-
 namespace WordSearch.Tests.App
 {
     public class LevelManagerTests

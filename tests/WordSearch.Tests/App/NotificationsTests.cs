@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Android.App;
 using Android.Content;
 using Android.OS;
 using Android.Preferences;
 using Android.Text;
-using Android.Views;
 using Android.Widget;
 using Draronor;
 using Draronor.PushNotifications;
@@ -16,14 +15,13 @@ using SimpleWordSearch;
 
 namespace WordSearch.Tests.App
 {
-    // Notifications, dialogs and alarms are kept process-wide by the stand-in, and the reminder
-    // reads the default preferences and MainActivity.Current, so these run with the other app-data
-    // tests.
+    // The reminder reads the default preferences and MainActivity.Current, and the push tests use
+    // the game, so these run with the other app-data tests.
     [Collection(AppDataCollection.Name)]
     public class NotificationsTests
     {
         [Fact]
-        public void APushMessageBecomesANotificationThatOpensTheGameWithTheMessageData()
+        public void APushMessageBecomesANotificationWhoseTapCarriesTheMessageData()
         {
             Bundle data = new Bundle();
             data.PutString("lorvivioTitle", "New puzzles");
@@ -33,6 +31,38 @@ namespace WordSearch.Tests.App
             string printed = Printed.During(() => new DraronorFirebaseMessageReciever().OnMessageReceived(new RemoteMessage(data)));
 
             Assert.Matches("\\[Notification\\] #\\d+ title=\"New puzzles\" text=\"Ten new themes are waiting\" extras=Bundle\\[\\{.*rsgPromoId=promo-7", printed);
+        }
+
+        // Firebase's token refresh, as the host plays it at each start: the app registers the
+        // token with the ad service, which its worker does once the session has started.
+        [Fact]
+        public void ARefreshedTokenIsRegisteredWithTheAdService()
+        {
+            string printed = Printed.During(() => new DraronorFirebaseIIDService().OnTokenRefresh());
+            string token = Regex.Match(printed, "OnTokenRefresh: (\\S+)").Groups[1].Value;
+
+            GameTestHost.Run(game => game.StepUntil(() => AdServer.Shared.Received("PUT /adservice/push/register", "\ntoken:" + token) != null, TimeSpan.FromMinutes(10)));
+        }
+
+        // A tap on a promotion push brings its intent to the running game, a single task, through
+        // OnNewIntent: the store opens at the push's address, and the click is reported to the ad
+        // service.
+        [Fact]
+        public void TappingAPromotionPushOpensTheStoreAndLogsTheClick()
+        {
+            GameTestHost.Run(game =>
+            {
+                Intent tap = new Intent(game.Activity, typeof(MainActivity));
+                tap.PutExtra("rsgPromoEnbl", "true");
+                tap.PutExtra("rsgPromoId", "promo-42");
+                tap.PutExtra("rsgClickAction", "market://details?id=com.example.other");
+                MethodInfo onNewIntent = typeof(Activity).GetMethod("OnNewIntent", BindingFlags.Instance | BindingFlags.NonPublic);
+
+                string printed = Printed.During(() => onNewIntent.Invoke(game.Activity, new object[] { tap }));
+
+                Assert.Contains("[StartActivity] Intent { act=android.intent.action.VIEW dat=market://details?id=com.example.other", printed);
+                game.StepUntil(() => AdServer.Shared.Received("GET /adservice/push/log", "action=click&promo=promo-42") != null, TimeSpan.FromMinutes(10));
+            });
         }
 
         private static void SetCurrent(MainActivity activity)

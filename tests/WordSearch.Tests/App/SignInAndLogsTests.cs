@@ -8,12 +8,10 @@ using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 using System.Web;
-using Android.Widget;
 using Draronor;
-using Newtonsoft.Json;
+using SimpleWordSearch;
 
 namespace WordSearch.Tests.App
 {
@@ -46,111 +44,69 @@ namespace WordSearch.Tests.App
             return port;
         }
 
-        // The activity without its game: MainActivity's game services set-up, then Android's
-        // OnStart, which connects them and signs in silently.
-        private class GameActivity : DraronorActivity<SimpleWordSearchGame>
-        {
-            public AndroidGameServices GameServices;
+        private const int SettingsButton = 2;
+        private const int SignInButton = 6;
 
-            public void StartWithGameServices()
-            {
-                GameServices = new AndroidGameServices(this);
-                RegisterLifecycleListener(GameServices);
-                GameServicesHelper.Instance.RegisterGameServices(GameServices);
-                OnStart();
-            }
-        }
-
+        // The settings dialog's button signs in through the sign-in screen, which answers through
+        // the game's activity, and signs out again by revoking access.
         [Fact]
         public void TheSettingsButtonSignsInThroughTheSignInScreenAndOutByRevokingAccess()
         {
-            new GameActivity().StartWithGameServices();
-            GameServicesHelper.Instance.SignOut();
-
-            Assert.False(GameServicesHelper.Instance.SignedIn);
-            Assert.Equal("", GameServicesHelper.Instance.PlayerName);
-
-            // The sign-in screen answers through the activity's OnActivityResult.
-            GameServicesHelper.Instance.SignIn();
-
-            Assert.True(GameServicesHelper.Instance.SignedIn);
-            Assert.Equal(Environment.UserName, GameServicesHelper.Instance.PlayerName);
-
-            // The next start signs in silently.
-            new GameActivity().StartWithGameServices();
-
-            Assert.True(GameServicesHelper.Instance.SignedIn);
-
-            GameServicesHelper.Instance.SignOut();
-
-            Assert.False(GameServicesHelper.Instance.SignedIn);
-        }
-
-        // The helper applies cloud data only once the game's assets are loaded; with no game in
-        // this test run, a game with nothing to load stands for it.
-        private static void AssetsLoaded()
-        {
-            try
+            GameTestHost.Run(game =>
             {
-                if (AssetHelper.Loaded)
-                {
-                    return;
-                }
-            }
-            catch (NullReferenceException)
-            {
-                // No game has defined its assets.
-            }
-            AssetHelper.DefineAssets(null, new List<Asset>());
+                game.Reset();
+                GameServicesHelper.Instance.SignOut();
+                game.Tap(game.Menu, SettingsButton);
+                JalviNoComponent settings = game.Menu.ActiveChild;
+                Assert.False(GameServicesHelper.Instance.SignedIn);
+                Assert.Equal("", GameServicesHelper.Instance.PlayerName);
+
+                game.Tap(settings, SignInButton);
+
+                Assert.True(GameServicesHelper.Instance.SignedIn);
+                Assert.Equal(Environment.UserName, GameServicesHelper.Instance.PlayerName);
+
+                game.Tap(settings, SignInButton);
+
+                Assert.False(GameServicesHelper.Instance.SignedIn);
+            });
         }
 
-        // Sign-in loads the "settings" snapshot in the background; the game's Update applies it.
-        private static void SignInAndUpdateUntilReady()
-        {
-            GameServicesHelper.Instance.SignIn();
-            DateTime deadline = DateTime.UtcNow.AddSeconds(10);
-            while (!GameServicesHelper.Instance.Ready)
-            {
-                Assert.True(DateTime.UtcNow < deadline, "the snapshot was not read");
-                Thread.Sleep(10);
-                GameServicesHelper.Instance.Update();
-            }
-        }
-
-        // What GameServicesHelper uploads: the settings under "v1", as ASCII JSON.
-        private static void SaveCloudSettings(AndroidGameServices gameServices, int id, int gamesPlayed)
-        {
-            CloudSettings cloudSettings = CloudSettings.Prepare();
-            cloudSettings.Id = id;
-            cloudSettings.GamesPlayed = gamesPlayed;
-            CloudSettingsHolder holder = new CloudSettingsHolder();
-            cloudSettings.Pack(holder);
-            gameServices.SaveAsync(Encoding.ASCII.GetBytes(JsonConvert.SerializeObject(holder))).Wait();
-        }
-
+        // The game uploads its settings once signed in and ready; a sign-in loads the "settings"
+        // snapshot back, and the game's Update applies it only when it is newer than the local
+        // settings.
         [Fact]
         public void ASnapshotNewerThanTheLocalSettingsIsAppliedAndAnOlderOneIsNot()
         {
-            AssetsLoaded();
-            AppSettingsManager.AppSettings = new AppSettings();
-            AppSettingsManager.DraronorSettings = new DraronorSettings();
-            GameActivity activity = new GameActivity();
-            activity.StartWithGameServices();
-            SignInAndUpdateUntilReady();
-            AppSettingsManager.AppSettings.LastSettingsId = 7;
-            AppSettingsManager.AppSettings.GamesPlayed = 3;
+            GameTestHost.Run(game =>
+            {
+                game.Reset();
+                void SignInUntilReady()
+                {
+                    GameServicesHelper.Instance.SignIn();
+                    game.StepUntil(() => GameServicesHelper.Instance.Ready, TimeSpan.FromSeconds(10));
+                }
+                SignInUntilReady();
+                AppSettingsManager.AppSettings.LastSettingsId = 8;
+                AppSettingsManager.AppSettings.GamesPlayed = 40;
+                GameServicesHelper.Instance.SaveSettings();
+                game.StepUntil(() => AppSettingsManager.AppSettings.LastSettingsId == 9, TimeSpan.FromSeconds(10));
+                game.StepFor(TimeSpan.FromSeconds(1));
 
-            SaveCloudSettings(activity.GameServices, 9, 40);
-            SignInAndUpdateUntilReady();
+                AppSettingsManager.AppSettings.LastSettingsId = 7;
+                AppSettingsManager.AppSettings.GamesPlayed = 3;
+                SignInUntilReady();
 
-            Assert.Equal(40, AppSettingsManager.AppSettings.GamesPlayed);
-            Assert.Equal(9, AppSettingsManager.AppSettings.LastSettingsId);
+                Assert.Equal(40, AppSettingsManager.AppSettings.GamesPlayed);
+                Assert.Equal(9, AppSettingsManager.AppSettings.LastSettingsId);
 
-            SaveCloudSettings(activity.GameServices, 8, 5);
-            SignInAndUpdateUntilReady();
+                AppSettingsManager.AppSettings.LastSettingsId = 10;
+                AppSettingsManager.AppSettings.GamesPlayed = 5;
+                SignInUntilReady();
 
-            Assert.Equal(40, AppSettingsManager.AppSettings.GamesPlayed);
-            Assert.Equal(9, AppSettingsManager.AppSettings.LastSettingsId);
+                Assert.Equal(5, AppSettingsManager.AppSettings.GamesPlayed);
+                Assert.Equal(10, AppSettingsManager.AppSettings.LastSettingsId);
+            });
         }
 
         private static HttpListener Listen(int port, string path)
@@ -187,34 +143,25 @@ namespace WordSearch.Tests.App
         public async Task AScoreIsPostedAsAFormWithItsCheckValue()
         {
             AppSettingsManager.DraronorSettings = new DraronorSettings();
-            PlatformHelper platformHelper = JalviNo.PlatformHelper;
-            JalviNo.PlatformHelper = new AndroidPlatformHelper(null, new RelativeLayout(Android.App.Application.Context));
-            try
+            using (HttpListener leaderboard = Listen(leaderboardPort, "/leaderboard/"))
             {
-                using (HttpListener leaderboard = Listen(leaderboardPort, "/leaderboard/"))
-                {
-                    HighScoreManager scores = new HighScoreManager("SCORE_POST_TEST");
+                HighScoreManager scores = new HighScoreManager("SCORE_POST_TEST");
 
-                    scores.SaveScore(new ScoreRecord("Brave Knight", 27), true, "95", null, "4");
-                    var (request, body) = await Receive(leaderboard, b => b.StartsWith("game=SCORE_POST_TEST&"), "result:ok");
+                GameTestHost.Run(game => scores.SaveScore(new ScoreRecord("Brave Knight", 27), true, "95", null, "4"));
+                var (request, body) = await Receive(leaderboard, b => b.StartsWith("game=SCORE_POST_TEST&"), "result:ok");
 
-                    NameValueCollection form = HttpUtility.ParseQueryString(body);
-                    Assert.Equal("/leaderboard/scoresubmit", request.Url.AbsolutePath);
-                    Assert.Equal("application/x-www-form-urlencoded", request.ContentType);
-                    Assert.Equal(AppSettingsManager.DraronorSettings.PlayerId, form["playerid"]);
-                    Assert.Equal("Brave Knight", form["name"]);
-                    Assert.Equal("27", form["score"]);
-                    Assert.Equal("1.0", form["version"]);
-                    Assert.Equal("95", form["meta0"]);
-                    Assert.Null(form["meta1"]);
-                    Assert.Equal("4", form["meta2"]);
-                    // 27 * 553105253 % 353868013
-                    Assert.Equal("71385285", form["check"]);
-                }
-            }
-            finally
-            {
-                JalviNo.PlatformHelper = platformHelper;
+                NameValueCollection form = HttpUtility.ParseQueryString(body);
+                Assert.Equal("/leaderboard/scoresubmit", request.Url.AbsolutePath);
+                Assert.Equal("application/x-www-form-urlencoded", request.ContentType);
+                Assert.Equal(AppSettingsManager.DraronorSettings.PlayerId, form["playerid"]);
+                Assert.Equal("Brave Knight", form["name"]);
+                Assert.Equal("27", form["score"]);
+                Assert.Equal("1.0", form["version"]);
+                Assert.Equal("95", form["meta0"]);
+                Assert.Null(form["meta1"]);
+                Assert.Equal("4", form["meta2"]);
+                // 27 * 553105253 % 353868013
+                Assert.Equal("71385285", form["check"]);
             }
         }
 
@@ -271,23 +218,16 @@ namespace WordSearch.Tests.App
         [Fact]
         public void BelowTheSamplingPercentAnalyticsSendNothing()
         {
-            TextWriter console = Console.Out;
-            StringWriter output = new StringWriter();
-            Console.SetOut(output);
-            try
+            string printed = Printed.During(() =>
             {
-                DraronorAnalyticsAndroid.Initialize(new GameActivity(), 0);
+                DraronorAnalyticsAndroid.Initialize(new MainActivity(), 0);
                 DraronorAnalytics.Instance.Custom.LogCustomEvent("NotSampled");
-                DraronorAnalyticsAndroid.Initialize(new GameActivity(), 100);
+                DraronorAnalyticsAndroid.Initialize(new MainActivity(), 100);
                 DraronorAnalytics.Instance.Custom.LogCustomEvent("Sampled");
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
+            });
 
-            Assert.DoesNotContain("event NotSampled", output.ToString());
-            Assert.Contains("event Sampled", output.ToString());
+            Assert.DoesNotContain("event NotSampled", printed);
+            Assert.Contains("event Sampled", printed);
         }
     }
 }
