@@ -19,76 +19,67 @@ namespace Android.OS
             AppData.Print("StrictMode", "VM policy " + policy);
         }
 
-        public sealed partial class ThreadPolicy : Java.Lang.Object
+        /// <summary>
+        /// What a policy's builder asked for, as "[detect all, penalty log]".
+        /// </summary>
+        public abstract partial class Policy : Java.Lang.Object
         {
             readonly string text;
 
-            ThreadPolicy(string text)
+            internal Policy(IEnumerable<string> parts)
             {
-                this.text = text;
+                text = "[" + string.Join(", ", parts) + "]";
             }
 
             public override string ToString()
             {
                 return text;
             }
+        }
 
-            public partial class Builder : Java.Lang.Object
+        public abstract partial class PolicyBuilder<TBuilder> : Java.Lang.Object where TBuilder : PolicyBuilder<TBuilder>
+        {
+            internal readonly List<string> Parts = new List<string>();
+
+            public TBuilder DetectAll()
             {
-                readonly List<string> parts = new List<string>();
+                Parts.Add("detect all");
+                return (TBuilder)this;
+            }
 
-                public Builder DetectAll()
-                {
-                    parts.Add("detect all");
-                    return this;
-                }
+            public TBuilder PenaltyLog()
+            {
+                Parts.Add("penalty log");
+                return (TBuilder)this;
+            }
+        }
 
-                public Builder PenaltyLog()
-                {
-                    parts.Add("penalty log");
-                    return this;
-                }
+        public sealed partial class ThreadPolicy : Policy
+        {
+            ThreadPolicy(IEnumerable<string> parts) : base(parts)
+            {
+            }
 
+            public partial class Builder : PolicyBuilder<Builder>
+            {
                 public ThreadPolicy Build()
                 {
-                    return new ThreadPolicy("[" + string.Join(", ", parts) + "]");
+                    return new ThreadPolicy(Parts);
                 }
             }
         }
 
-        public sealed partial class VmPolicy : Java.Lang.Object
+        public sealed partial class VmPolicy : Policy
         {
-            readonly string text;
-
-            VmPolicy(string text)
+            VmPolicy(IEnumerable<string> parts) : base(parts)
             {
-                this.text = text;
             }
 
-            public override string ToString()
+            public partial class Builder : PolicyBuilder<Builder>
             {
-                return text;
-            }
-
-            public partial class Builder : Java.Lang.Object
-            {
-                readonly List<string> parts = new List<string>();
-
-                public Builder DetectAll()
-                {
-                    parts.Add("detect all");
-                    return this;
-                }
-
-                public Builder PenaltyLog()
-                {
-                    parts.Add("penalty log");
-                    return this;
-                }
-
                 public VmPolicy Build()
                 {
-                    return new VmPolicy("[" + string.Join(", ", parts) + "]");
+                    return new VmPolicy(Parts);
                 }
             }
         }

@@ -68,13 +68,6 @@ namespace WordSearch.Tests.App
             }
         }
 
-        private static void StartAGame(HostGame game)
-        {
-            game.Reset();
-            game.Tap(game.Menu, 0);
-            game.WaitForBoard();
-        }
-
         // Back from a game plays the GameOver interstitial before the menu, at most once per 300
         // seconds and never with remove-ads bought.
         [Fact]
@@ -90,7 +83,7 @@ namespace WordSearch.Tests.App
                 FieldInfo lastShow = typeof(GameModelUI).GetField("TimeOfLastGameOverInterstitialAdShow", BindingFlags.Instance | BindingFlags.NonPublic);
                 bool BackShowsAnInterstitial()
                 {
-                    StartAGame(game);
+                    game.StartNewGame();
                     game.StepUntil(() => interstitials.IsInterstitialAvailable(InterstitialAdZone.GameOver), TimeSpan.FromSeconds(5));
                     // The menu comes once the interstitial has closed.
                     string printed = Printed.During(() =>
@@ -122,7 +115,7 @@ namespace WordSearch.Tests.App
         {
             GameTestHost.Run(game =>
             {
-                StartAGame(game);
+                game.StartNewGame();
                 SkippableVideo video = new SkippableVideo();
                 AdManager.Instance.RegisterVideoAdProvider(VideoAdZone.WordHint, video);
                 VideoAdController videos = AdManager.Instance.VideoAdController;

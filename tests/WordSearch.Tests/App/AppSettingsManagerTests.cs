@@ -12,9 +12,7 @@ namespace WordSearch.Tests.App
         {
             GameTestHost.Run(game =>
             {
-                game.Reset();
-                game.Tap(game.Menu, 0);
-                game.WaitForBoard();
+                game.StartNewGame();
                 game.Find(game.Model.Board.FilledWords[0]);
                 Dictionary<string, object> saved = new Dictionary<string, object>();
                 game.Model.SaveSettings(saved);

@@ -94,9 +94,7 @@ namespace WordSearch.Tests.App
                     "popup-9,image:" + server.Root + "/img/popup9.png", "popup-9,priority:1",
                     "popup-9,dateStart:" + DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd"), "popup-9,dateEnd:" + DateTime.Now.AddDays(1).ToString("yyyy-MM-dd"),
                     "popup-9,impressionCap:2", "popup-9:done");
-                game.Reset();
-                game.Tap(game.Menu, 0);
-                game.WaitForBoard();
+                game.StartNewGame();
 
                 typeof(Dalmelor.FenleRex).GetField("_timeWhenToForceStartNewSession", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, DateTime.Now);
                 typeof(Game).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(game.Game, new object[] { game.Game, EventArgs.Empty });

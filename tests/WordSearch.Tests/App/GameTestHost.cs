@@ -195,6 +195,14 @@ namespace WordSearch.Tests.App
             Model.GameInProgress = false;
         }
 
+        // From a first start, the menu's New game button and the board it builds.
+        public void StartNewGame()
+        {
+            Reset();
+            Tap(Menu, 0);
+            WaitForBoard();
+        }
+
         // One frame of the given length: update, then draw.
         public void Step(TimeSpan elapsed)
         {

@@ -19,13 +19,6 @@ namespace WordSearch.Tests.App
         private const int NoButton = 1;
         private const int RateButton = 0;
 
-        private static void StartFirstGame(HostGame game)
-        {
-            game.Reset();
-            game.Tap(game.Menu, NewGameButton);
-            game.WaitForBoard();
-        }
-
         private static List<Word> ListedWords(HostGame game)
         {
             return game.Model.Board.FilledWords.Where(w => w != game.Model.HiddenWord).ToList();
@@ -36,7 +29,7 @@ namespace WordSearch.Tests.App
         {
             GameTestHost.Run(game =>
             {
-                StartFirstGame(game);
+                game.StartNewGame();
                 Board board = game.Model.Board;
                 List<Word> words = ListedWords(game);
 
@@ -71,7 +64,7 @@ namespace WordSearch.Tests.App
         {
             GameTestHost.Run(game =>
             {
-                StartFirstGame(game);
+                game.StartNewGame();
                 int wins = AppSettingsManager.AppSettings.GamesWins;
 
                 foreach (Word word in ListedWords(game))
@@ -102,7 +95,7 @@ namespace WordSearch.Tests.App
         {
             GameTestHost.Run(game =>
             {
-                StartFirstGame(game);
+                game.StartNewGame();
                 foreach (Word word in game.Model.Board.FilledWords)
                 {
                     game.Find(word);
@@ -147,7 +140,7 @@ namespace WordSearch.Tests.App
         {
             GameTestHost.Run(game =>
             {
-                StartFirstGame(game);
+                game.StartNewGame();
                 AppSettingsManager.AppSettings.GamesPlayed = 4;
                 foreach (Word word in ListedWords(game))
                 {
@@ -176,7 +169,7 @@ namespace WordSearch.Tests.App
         {
             GameTestHost.Run(game =>
             {
-                StartFirstGame(game);
+                game.StartNewGame();
                 List<Word> words = ListedWords(game);
                 game.Find(words[0]);
                 game.Find(words[1]);
@@ -216,7 +209,7 @@ namespace WordSearch.Tests.App
         {
             GameTestHost.Run(game =>
             {
-                StartFirstGame(game);
+                game.StartNewGame();
                 Board running = game.Model.Board;
                 game.Tap(game.Model, BackButton);
                 game.FinishTransitions();
