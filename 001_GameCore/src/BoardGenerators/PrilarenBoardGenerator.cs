@@ -23,13 +23,13 @@ namespace GameCore.BoardGenerators
         {
             Board bestBoard = new Board(colsCount, rowsCount);
             // Aim for a first word as long as the grid has rows; if no word has that length, the
-            // longest input word is used instead.
+            // longest input word that fits the longer side is used instead.
             int maxWordLength = rowsCount;
             int minWordLength = MIN_WORD_LENGTH;
             List<string> shuffledInputWords = new List<string>(inputWords);
             if (!shuffledInputWords.Where(s => s.Length == maxWordLength).Any())
             {
-                maxWordLength = shuffledInputWords.OrderByDescending(s => s.Length).First().Length;
+                maxWordLength = shuffledInputWords.Where(s => s.Length <= Math.Max(colsCount, rowsCount)).OrderByDescending(s => s.Length).First().Length;
 
             }
             // If no word has the minimum length of 3, the shortest input word is used instead.
@@ -45,7 +45,6 @@ namespace GameCore.BoardGenerators
                 Board currentBoard = new Board(colsCount, rowsCount);
                 Word word = null;
                 // Retries until a random start, direction and word of maxWordLength fit the board.
-                // If no such word can ever fit, this loop never ends.
                 while (word == null)
                 {
                     // The direction index is taken over all enum names, so all eight GridDirection
@@ -86,7 +85,7 @@ namespace GameCore.BoardGenerators
                 {
                     // Caps how many words of each length may appear on the board, so one length
                     // does not dominate.
-                    if (board.FilledWords.Count(s => s.WordArray.Length == i) < MAX_WORD_LENGTH_ON_BOARD)
+                    if (board.FilledWords.Count(s => s.WordArray.Length == i) < MAX_WORD_LENGTH_ON_BOARD && allwords.Any(s => s.Length == i))
                     {
                         GenerateFitWord(allwords.Where(s => s.Length == i).ToList(), ref currentWordList, board);
                     }
@@ -221,8 +220,8 @@ namespace GameCore.BoardGenerators
             {
                 result = new List<GridPoint>(letters);
             }
-            // A straight run can be no longer than the shorter side of the board.
-            if (letters.Count >= (board.Cols < board.Rows ? board.Cols : board.Rows))
+            // A straight run can be no longer than the longer side of the board.
+            if (letters.Count >= (board.Cols > board.Rows ? board.Cols : board.Rows))
             {
                 return;
             }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
+using System.Threading.Tasks;
 using GameCore;
 using GameCore.BoardGenerators;
 
@@ -60,6 +61,16 @@ namespace WordSearch.Tests.GameCoreTests
                 found = board.FilledWords.Skip(1).Any(s => Board.GetGridIncrementPoint(s.Direction).Y == -1 && s.EndPoint.Y == 0);
             }
             Assert.True(found);
+        }
+
+        // No word of the row count, a word longer than both sides and no word of length 4.
+        [Fact]
+        public void BoardIsGeneratedWhenALengthIsMissingAndTheLongestWordCannotFit()
+        {
+            List<string> words = MakeWords(5).Where(s => s.Length != 4).Append("abcdefghi").ToList();
+            Task<Board> generation = Task.Run(() => new PrilarenBoardGenerator().GenerateBoard(6, 4, 0, words));
+            Assert.True(generation.Wait(10000));
+            Assert.DoesNotContain(generation.Result.FilledWords, s => s.ToString() == "abcdefghi");
         }
 
         [Fact]
