@@ -214,10 +214,7 @@ namespace Android.Runtime
         {
         }
 
-        /// <summary>
-        /// Not a Mono.Android form: two hand-edited adapters pass the constructor id alone.
-        /// </summary>
-        public static void FinishCreateInstance(IntPtr instance, IntPtr constructorId, params JValue[] constructorParameters)
+        public static void FinishCreateInstance(IntPtr instance, IntPtr jclass, IntPtr constructorId, params JValue[] constructorParameters)
         {
         }
     }

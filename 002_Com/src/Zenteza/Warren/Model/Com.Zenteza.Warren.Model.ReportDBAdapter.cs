@@ -215,7 +215,7 @@ namespace Com.Zenteza.Warren.Model
 				SetHandle (
 						global::Android.Runtime.JNIEnv.StartCreateInstance (GetType (), "()V", null),
 						JniHandleOwnership.TransferLocalRef);
-				global::Android.Runtime.JNIEnv.FinishCreateInstance (Handle, null);
+				global::Android.Runtime.JNIEnv.FinishCreateInstance (Handle, "()V");
 				return;
 			}
 
@@ -225,7 +225,7 @@ namespace Com.Zenteza.Warren.Model
 			SetHandle (
 					global::Android.Runtime.JNIEnv.StartCreateInstance (class_ref, id_ctor),
 					JniHandleOwnership.TransferLocalRef);
-			JNIEnv.FinishCreateInstance (Handle, id_ctor);
+			JNIEnv.FinishCreateInstance (Handle, class_ref, id_ctor);
 			} finally {
 			}
 		}
