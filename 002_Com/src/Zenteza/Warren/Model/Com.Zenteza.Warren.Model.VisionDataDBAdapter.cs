@@ -126,7 +126,7 @@ namespace Com.Zenteza.Warren.Model
 				SetHandle (
 						global::Android.Runtime.JNIEnv.StartCreateInstance (GetType (), "()V", null),
 						JniHandleOwnership.TransferLocalRef);
-				global::Android.Runtime.JNIEnv.FinishCreateInstance (Handle, null);
+				global::Android.Runtime.JNIEnv.FinishCreateInstance (Handle, "()V");
 				return;
 			}
 
