@@ -123,8 +123,11 @@ namespace Com.Zenteza.Warren.Utility
 			IntPtr native_p0 = JNIEnv.NewString (p0);
 			JValue* __args = stackalloc JValue [1];
 			__args [0] = new JValue (native_p0);
-			JNIEnv.CallVoidMethod (Handle, id_cancel_Ljava_lang_String_, __args);
-			JNIEnv.DeleteLocalRef (native_p0);
+			try {
+				JNIEnv.CallVoidMethod (Handle, id_cancel_Ljava_lang_String_, __args);
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
 		}
 
 		static Delegate GetCancelAllHandler ()
@@ -176,8 +179,11 @@ namespace Com.Zenteza.Warren.Utility
 			__args [0] = new JValue (p0 == null ? IntPtr.Zero : p0.Handle);
 			__args [1] = new JValue (native_p1);
 			__args [2] = new JValue (p2);
-			JNIEnv.CallVoidMethod (Handle, id_schedule_Ljava_lang_Runnable_Ljava_lang_String_J, __args);
-			JNIEnv.DeleteLocalRef (native_p1);
+			try {
+				JNIEnv.CallVoidMethod (Handle, id_schedule_Ljava_lang_Runnable_Ljava_lang_String_J, __args);
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p1);
+			}
 		}
 
 		static Delegate GetSchedule_Ljava_lang_Runnable_JHandler ()

@@ -97,9 +97,12 @@ namespace Com.Zenteza.Warren.Network.Converters {
 			__args [0] = new JValue (native_p0);
 			// TransferLocalRef gives ownership of the result's local reference to the returned
 			// wrapper.
-			global::Java.Lang.Object __ret = global::Java.Lang.Object.GetObject<global::Java.Lang.Object> (JNIEnv.CallObjectMethod  (Handle, id_convert_Ljava_lang_Object_, __args), JniHandleOwnership.TransferLocalRef);
-			JNIEnv.DeleteLocalRef (native_p0);
-			return __ret;
+			try {
+				global::Java.Lang.Object __ret = global::Java.Lang.Object.GetObject<global::Java.Lang.Object> (JNIEnv.CallObjectMethod  (Handle, id_convert_Ljava_lang_Object_, __args), JniHandleOwnership.TransferLocalRef);
+				return __ret;
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
 		}
 
 		static readonly JniPeerMembers _members = new XAPeerMembers ("com/zenteza/warren/network/converters/Converter", typeof (IConverterInvoker));

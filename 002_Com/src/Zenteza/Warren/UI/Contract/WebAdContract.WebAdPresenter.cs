@@ -94,10 +94,13 @@ namespace Com.Zenteza.Warren.UI.Contract {
 			// Here the existing Handle is passed and no new reference is made, so nothing needs
 			// freeing. Null becomes a Java null.
 			__args [1] = new JValue (p1 == null ? IntPtr.Zero : ((global::Java.Lang.Object) p1).Handle);
-			JNIEnv.CallVoidMethod (Handle, id_attach_Lcom_zenteza_warren_ui_contract_AdContract_AdView_Lcom_zenteza_warren_ui_state_OptionsState_, __args);
-			// Deleted only after CallVoidMethod returns, because Java uses the reference during
-			// the call.
-			JNIEnv.DeleteLocalRef (native_p0);
+			try {
+				JNIEnv.CallVoidMethod (Handle, id_attach_Lcom_zenteza_warren_ui_contract_AdContract_AdView_Lcom_zenteza_warren_ui_state_OptionsState_, __args);
+			} finally {
+				// Deleted only after CallVoidMethod returns, because Java uses the reference during
+				// the call.
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
 		}
 
 		static Delegate cb_detach_I;
@@ -345,8 +348,11 @@ namespace Com.Zenteza.Warren.UI.Contract {
 			IntPtr native_p0 = JNIEnv.NewString (p0);
 			JValue* __args = stackalloc JValue [1];
 			__args [0] = new JValue (native_p0);
-			JNIEnv.CallVoidMethod (Handle, id_onMraidAction_Ljava_lang_String_, __args);
-			JNIEnv.DeleteLocalRef (native_p0);
+			try {
+				JNIEnv.CallVoidMethod (Handle, id_onMraidAction_Ljava_lang_String_, __args);
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
 		}
 
 		/// <summary>
