@@ -214,7 +214,7 @@ namespace Dalmelor {
 		public byte[] portraitImageBytes { get; internal set; }
 		
 		/// <summary>
-		/// The portrait check tests the portrait URL string rather than portraitImageBytes.
+		/// The portrait check tests portraitImageBytes, like the landscape check.
 		/// </summary>
 		internal bool IsValidToShow(bool needsLandscapeImage, bool needsPortraitImage) {
 			bool gridImageExists = this.gridImageBytes != null;
@@ -228,7 +228,7 @@ namespace Dalmelor {
 			}
 			
 			if (needsPortraitImage) {
-				portraitImageExistenceRequirementSatisfied = this.portrait != null;	
+				portraitImageExistenceRequirementSatisfied = this.portraitImageBytes != null;	
 			}
 			
 			return gridImageExists && landscapeImageExistenceRequirementSatisfied && portraitImageExistenceRequirementSatisfied;
@@ -251,8 +251,7 @@ namespace Dalmelor {
 			resultObject.Add("portraitButtonHtml", this.portraitButtonData);
 			resultObject.Add("landscapeButtonHtml", this.landscapeButtonData);
 			
-			// Stored as local-time ticks but read back in FromJsonValue as UTC, so a round trip
-			// shifts the time by the UTC offset.
+			// Stored as local-time ticks and read back in FromJsonValue as local time.
 			JsonHelpers.AddNullableStringToJsonObject(resultObject, "_retrievedTime", this._retrievedTime.ToLocalTime().Ticks.ToString());
 			
 			return resultObject;
@@ -274,7 +273,7 @@ namespace Dalmelor {
 			
 			string ticksStr = JsonHelpers.ReadNullableStringFromJsonObject(cacheItem, "_retrievedTime");
 			if (ticksStr != null) {
-				objectToReturn._retrievedTime = new DateTime(long.Parse(ticksStr), DateTimeKind.Utc);
+				objectToReturn._retrievedTime = new DateTime(long.Parse(ticksStr), DateTimeKind.Local);
 			}
 			
 			return objectToReturn;
@@ -363,8 +362,7 @@ namespace Dalmelor {
 		internal JsonObject GetAsJson() {
 			string dateStartString = this.startDate.ToString("yyyy-MM-dd");
 			string dateEndString = this.endDate.ToString("yyyy-MM-dd");
-			// The same local-to-UTC mismatch as the promo time applies when the value is read
-			// back.
+			// Stored as local-time ticks, like the promo time, and read back as local time.
 			string timeAtNextShowString = this._timeAtWhichToShowAdAgain.ToLocalTime().Ticks.ToString();
 			JsonObject toReturn = new JsonObject();
 			
@@ -417,7 +415,7 @@ namespace Dalmelor {
 			
 			string ticksStr = JsonHelpers.ReadNullableStringFromJsonObject(cacheItem, "_timeAtWhichToShowAdAgain");
 			if (ticksStr != null) {
-				objectToReturn._timeAtWhichToShowAdAgain = new System.DateTime(long.Parse(ticksStr), DateTimeKind.Utc);
+				objectToReturn._timeAtWhichToShowAdAgain = new System.DateTime(long.Parse(ticksStr), DateTimeKind.Local);
 			}
 			
 			// Must run after the dates and impressionCap are set, since the interval is derived
