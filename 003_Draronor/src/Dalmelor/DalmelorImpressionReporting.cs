@@ -119,9 +119,13 @@ namespace Dalmelor
         /// </summary>
         public static string GetDataForDebugText()
         {
-            // Reads the debug list without taking _lock; AggregateOnly copies it first so the loop
+            // Reads the debug list under _lock; AggregateOnly copies it first so the loop
             // does not enumerate the list itself.
-            Dictionary<string, ProviderAggregator> aggregatedEvents = AggregateOnly(_DEBUG_TEXT_aggregatedImpressions);
+            Dictionary<string, ProviderAggregator> aggregatedEvents;
+            lock (_lock)
+            {
+                aggregatedEvents = AggregateOnly(_DEBUG_TEXT_aggregatedImpressions);
+            }
 
             StringBuilder sb = new StringBuilder();
 
