@@ -223,6 +223,19 @@ namespace Dalmelor
             }
         }
 
+        //puts the token back so a later check registers it, unless a newer one was stored meanwhile
+        static void RestoreTokenToRegisterToBackend(string token)
+        {
+            var prefs = PreferenceManager.GetDefaultSharedPreferences(FenleRex.AppActivity);
+            string tokenKey = GetTokenToRegisterToBackendPrefsKey();
+            if (string.IsNullOrEmpty(prefs.GetString(tokenKey, "")))
+            {
+                var editor = prefs.Edit();
+                editor.PutString(tokenKey, token);
+                editor.Commit();
+            }
+        }
+
         static async Task SendPushNotificationRegistrationToServer_WorkerThread(string token)
         {
             LogPlatform("SendPushNotificationRegistrationToServer_WorkerThread: start");
@@ -235,6 +248,8 @@ namespace Dalmelor
             if (!FenleRex.IsValidSessionId || FenleRex.stateData == null)
             {
                 LogPlatform("SendPushNotificationRegistrationToServer_WorkerThread: invalid session or state");
+                if (token != null && token.Length > 0)
+                    RestoreTokenToRegisterToBackend(token);
                 if (FenleRex.IsDebugModeEnabled)
                     throw new Exception("Dalmelor::SendPushNotificationRegistrationToServer_WorkerThread invalid session or state");
 
@@ -292,6 +307,7 @@ namespace Dalmelor
             {
                 string message = "SendPushNotificationRegistrationToServer_WorkerThread: exception: " + e.ToString();
                 LogPlatform(message);
+                RestoreTokenToRegisterToBackend(token);
                 if (FenleRex.IsDebugModeEnabled)
                     throw new Exception(message);
             }
