@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Diagnostics;
+using System.Runtime.ExceptionServices;
 
 using Android.Content;
 using Android.Provider;
@@ -29,9 +30,9 @@ namespace Dalmelor
 			}
 			if (FenleRex.ErrorReportingState.RethrowExceptionToOS)
 			{
-				// Rethrowing with "throw e" resets the exception's stack trace. The trace in the
-				// report was captured before this point.
-				throw e;
+				// Rethrowing through ExceptionDispatchInfo keeps the exception's original stack
+				// trace. The trace in the report was captured before this point.
+				ExceptionDispatchInfo.Capture(e).Throw();
 			}
 		}
 
