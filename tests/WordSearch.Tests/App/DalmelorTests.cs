@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Json;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using Dalmelor;
+using Dalmelor.Mediation;
 using Newtonsoft.Json;
 
 namespace WordSearch.Tests.App
@@ -96,6 +98,20 @@ namespace WordSearch.Tests.App
             await DalmelorPromoLib.InitializeAsync();
 
             Assert.Equal(new[] { "b", "c", "a" }, DalmelorPromoLib.GetReadyPromoResults().Select(p => p.id).Where(id => id.Length == 1));
+        }
+
+        // A group without providers takes no share of the draw, so the one with providers is
+        // always picked.
+        [Fact]
+        public void AGroupWithoutProvidersIsNeverDrawnAndTakesNoShare()
+        {
+            AdMediationGroup full = new AdMediationGroup(new List<AdMediationProvider> { new AdMediationProvider("Zenteza", false) }, 1f);
+            AdMediationGroups groups = new AdMediationGroups(new List<AdMediationGroup> { new AdMediationGroup(null, 3f), full });
+
+            for (int i = 0; i < 50; i++)
+            {
+                Assert.Same(full, groups.PickRandomGroupBasedOnGroupWeight());
+            }
         }
 
         // The session reply's abtest line: base64 of UTF-8 JSON.

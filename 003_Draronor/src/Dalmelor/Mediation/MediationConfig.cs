@@ -274,9 +274,9 @@ namespace Dalmelor.Mediation
         public static AdMediationGroup RandomElementByWeight(
             IEnumerable<AdMediationGroup> sequence, Func<AdMediationGroup, float> weightSelector)
         {
-            // Groups without providers are still counted in this total, though the loop below
+            // Groups without providers are left out of this total, as the loop below
             // skips them.
-            float totalWeight = sequence.Sum(weightSelector);
+            float totalWeight = sequence.Where(group => group.GetAdProviderCount() > 0).Sum(weightSelector);
             // The weight we are after...
             float itemWeightIndex = (float) _random.NextDouble() * totalWeight;
             float currentWeightIndex = 0;
@@ -284,9 +284,8 @@ namespace Dalmelor.Mediation
             foreach (var item in from weightedItem in sequence
                 select new {Value = weightedItem, Weight = weightSelector(weightedItem)})
             {
-                // Skipped groups add nothing to the running total. With weights 1 (empty) and 3
-                // the total is 4 but the sum only reaches 3, so a draw above 3 ends with null.
-                if (item.Value.providersByPriority.Count == 0)
+                // Skipped groups add nothing to the running total, matching the total above.
+                if (item.Value.GetAdProviderCount() == 0)
                 {
                     continue;
                 }
