@@ -215,7 +215,7 @@ namespace DalmelorUIHelpers
         }
         public virtual void OnPromoVisibleChanged(object sender, EventArgs args)
         {
-            base.OnVisibleChanged(sender, args);
+
         }
 
         #region privates
@@ -388,6 +388,10 @@ namespace DalmelorUIHelpers
             // The tracker is recreated so a stale index or animation position from an older list
             // cannot point past the new list.
             _currentPromoTracker = new CurrentPromoTracker(_crossPromoImageWidthInPixels); //Reset
+            foreach (var oldPromo in _activeLoadedPromos)
+            {
+                oldPromo.TextureOfPromoImageFromWeb?.Dispose();
+            }
             _activeLoadedPromos.Clear();
 
             float xOffset = 0;
