@@ -97,12 +97,12 @@ namespace Draronor.Advertising.AmazonAndroid
                 lock (_client)
                 {
                     // One show task slot serves every provider built by this client, so only the
-                    // latest ShowAd is tracked.
-                    _client._interstitialShowTask = showAdTask;
+                    // latest ad shown is tracked.
                     // An ad that is not loaded or is already on screen fails the task at once
                     // instead of waiting.
                     if (amazonInterstitialAd.IsReady && !amazonInterstitialAd.IsShowing)
                     {
+                        _client._interstitialShowTask = showAdTask;
                         amazonInterstitialAd.ShowAd();
                     }
                     else
@@ -159,14 +159,17 @@ namespace Draronor.Advertising.AmazonAndroid
                 base.OnAdExpired(ad);
                 // An expired ad with a pending load fails that load; otherwise the ad is loaded
                 // again on its own with no task to notify.
-                if (_client._interstitialLoadTasks.ContainsKey(_ad))
+                lock (_client)
                 {
-                    _client._interstitialLoadTasks[_ad].Finish(false);
-                    _client._interstitialLoadTasks.Remove(_ad);
-                }
-                else
-                {
-                    _ad.LoadAd();
+                    if (_client._interstitialLoadTasks.ContainsKey(_ad))
+                    {
+                        _client._interstitialLoadTasks[_ad].Finish(false);
+                        _client._interstitialLoadTasks.Remove(_ad);
+                    }
+                    else
+                    {
+                        _ad.LoadAd();
+                    }
                 }
             }
 
