@@ -143,8 +143,8 @@ namespace Draronor.Advertising
 
             for (int i = 0, backendAdProviderCount = _backendMediationOrder.GetAdProviderCount(); i < backendAdProviderCount; i++)
             {
-                // This lookup compares ProviderIds with exact case.
-                if (_backendMediationOrder.GetAdProvider(i).AdMediationProviderMetaData.ProviderId.CompareTo(current.BackendAdProviderInfo.ProviderId) == 0)
+                // This lookup compares ProviderIds ignoring case.
+                if (_backendMediationOrder.GetAdProvider(i).AdMediationProviderMetaData.ProviderId.ToLower().CompareTo(current.BackendAdProviderInfo.ProviderId.ToLower()) == 0)
                 {
                     return i;
                 }
