@@ -280,7 +280,7 @@ namespace Draronor.Advertising
             {
                 // A provider's category is inferred from its lower-cased runtime type name
                 // containing "video", "interstitial" or "native".
-                var typeName = provider.GetType().Name.ToLower();
+                var typeName = provider.GetType().Name.ToLowerInvariant();
 
                 if ((typeName.Contains("video") && _selectedAdType == AdType.Video) ||
                     (typeName.Contains("interstitial") && _selectedAdType == AdType.Interstiatial) ||
@@ -375,10 +375,9 @@ namespace Draronor.Advertising
         private void InjectAsset(string key, object asset)
         {
             // Reads the private static "data" dictionary of AssetHelper through reflection.
-            // Dictionary.Add throws if the key is already present, so each key can be injected
-            // only once.
+            // An asset already present under the key is replaced, so a key can be injected again.
             var AssetData = typeof(AssetHelper).GetField("data", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null) as Dictionary<string, object>;
-            AssetData.Add(key, asset);
+            AssetData[key] = asset;
         }
 
         /// <summary>
