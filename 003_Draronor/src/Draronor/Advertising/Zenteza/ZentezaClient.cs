@@ -181,6 +181,14 @@ namespace Draronor.Advertising.Zenteza
             public void OnError(string p0, ZentezaException p1)
             {
                 Log("OnError " + p0, p1);
+                lock (_client)
+                {
+                    if (_client._showTask != null)
+                    {
+                        _client._showTask.Finish(false);
+                        _client._showTask = null;
+                    }
+                }
             }
         }
 
