@@ -311,11 +311,18 @@ namespace Draronor
         {
             JalviNo.PlatformHelper.DispatchOnUIThread(() =>
             {
-                var intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(uri));
-                // NewTask is needed because the activity is started from the application context
-                // rather than from an activity.
-                intent.AddFlags(ActivityFlags.NewTask);
-                global::Android.App.Application.Context.StartActivity(intent);
+                try
+                {
+                    var intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(uri));
+                    // NewTask is needed because the activity is started from the application
+                    // context rather than from an activity.
+                    intent.AddFlags(ActivityFlags.NewTask);
+                    global::Android.App.Application.Context.StartActivity(intent);
+                }
+                catch
+                {
+                    //ignored
+                }
             });
         }
         
@@ -324,7 +331,7 @@ namespace Draronor
             try
             {
                 // Opens this package's store listing through the market: scheme; the launch itself
-                // runs later on the UI thread.
+                // runs later on the UI thread, where LaunchUri catches a failed start.
                 LaunchUri("market://details?id=" + Application.Context.PackageName);
             }
             catch
@@ -410,14 +417,13 @@ namespace Draronor
                         }
 
                     }
-                    // Reached only when every file was copied; when an exception is logged
-                    // instead, the callback is not called.
-                    finishedCopyingInstructionFiles_CalledFromUiThread();
                 }
                 catch (Exception e)
                 {
                     DraronorEventLogger.LogAsync(nameof(CopyInstructionsFiles), "CopyInstructionsFiles failed: " + e + " ### ");
                 }
+                // Called whether the copy succeeded or an exception was logged.
+                finishedCopyingInstructionFiles_CalledFromUiThread();
             });
         }
 
