@@ -174,7 +174,8 @@ namespace Draronor
 
         /// <summary>
         /// Reverses Demand: drops the object from data, parks the Asset again so a later Demand
-        /// reloads it, and disposes the object last.
+        /// reloads it, and disposes the sound effect instances, which the content manager does not
+        /// cache.
         /// </summary>
         public static bool UnDemand(string key)
         {
@@ -183,11 +184,20 @@ namespace Draronor
                 return false;
             }
 
-            IDisposable obj = data[key] as IDisposable;
-            data.Remove(key);
-            onDemand[key] = demandedAssets[key];
+            Asset asset = demandedAssets[key];
+            onDemand[key] = asset;
             demandedAssets.Remove(key);
-            obj.Dispose();
+            bool isEffect = asset.Type == typeof(SoundEffect);
+            int count = isEffect ? asset.NumInstances : 1;
+            for (int i = 0; i < count; i++)
+            {
+                string dataKey = isEffect ? key + i.ToString() : key;
+                // Only the effect instances belong to this entry; what game.Content loaded stays
+                // cached there and is handed out again on the next Demand.
+                if (isEffect)
+                    ((IDisposable)data[dataKey]).Dispose();
+                data.Remove(dataKey);
+            }
 
             return true;
         }
