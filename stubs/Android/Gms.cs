@@ -565,6 +565,8 @@ namespace Android.Gms.Games.Snapshot
         Task<ISnapshotsOpenSnapshotResult> OpenAsync(GoogleApiClient client, string fileName, bool createIfNotFound);
 
         Task<ISnapshotsCommitSnapshotResult> CommitAndCloseAsync(GoogleApiClient client, ISnapshot snapshot, ISnapshotMetadataChange metadataChange);
+
+        void DiscardAndClose(GoogleApiClient client, ISnapshot snapshot);
     }
 
     public partial class SnapshotMetadataChangeBuilder : Java.Lang.Object
@@ -605,6 +607,13 @@ namespace Android.Gms.Games.Snapshot
             Snapshot local = (Snapshot)snapshot;
             File.WriteAllBytes(local.Path, local.Contents.Bytes);
             return Task.FromResult<ISnapshotsCommitSnapshotResult>(new CommitResult(new Status(CommonStatusCodes.Success)));
+        }
+
+        /// <summary>
+        /// Nothing is open between calls here, and the file keeps what the last commit wrote.
+        /// </summary>
+        public void DiscardAndClose(GoogleApiClient client, ISnapshot snapshot)
+        {
         }
 
         sealed class OpenResult : Java.Lang.Object, ISnapshotsOpenSnapshotResult

@@ -132,7 +132,14 @@ namespace Draronor
             // connected or the read times out.
             if (snapshot != null && snapshot.Snapshot != null && snapshot.Snapshot.SnapshotContents != null)
             {
-                return snapshot.Snapshot.SnapshotContents.ReadFully();
+                try
+                {
+                    return snapshot.Snapshot.SnapshotContents.ReadFully();
+                }
+                finally
+                {
+                    GamesClass.Snapshots.DiscardAndClose(_googleApiClient, snapshot.Snapshot);
+                }
             }
             else
             {
