@@ -188,7 +188,8 @@ namespace Draronor
                 {
                     // Space or Enter clicks the focused button directly, without the sound the
                     // touch path plays and without checking its state.
-                    this._buttons[this._curKeyboardButton].OnClick();
+                    if (this._curKeyboardButton < count)
+                        this._buttons[this._curKeyboardButton].OnClick();
                 }
             }
         }
