@@ -1,7 +1,7 @@
 /*
  * Buffers analytics messages until OnAnalyticsInitialized is called, then runs the whole buffer in
  * order the next time a message is added; marking initialization alone does not flush. The queue
- * is static and so shared by all instances, while each instance locks its own object.
+ * and its lock are static and so shared by all instances.
  */
 using System.Collections.Generic;
 
@@ -60,7 +60,7 @@ namespace Draronor
             }
         }
 
-        private object _lock = new object();
+        private static object _lock = new object();
         private static List<AnalyticsMessageBase> _enquedMessages = new List<AnalyticsMessageBase>();
 
         public abstract class AnalyticsMessageBase
