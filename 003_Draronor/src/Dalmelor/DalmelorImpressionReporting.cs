@@ -271,6 +271,7 @@ namespace Dalmelor
             StreamWriter writer = new StreamWriter(req.GetRequestStreamAsync().Result);
             writer.Write(postContent);
             writer.Flush();
+            writer.Dispose();
 
             using (HttpWebResponse res = (HttpWebResponse)req.GetResponseAsync().Result)
             {

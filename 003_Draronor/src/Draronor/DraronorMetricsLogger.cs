@@ -59,10 +59,10 @@ namespace Draronor
                 if (MessageLogCounter >= FlushEveryThisManyMessages)
                 {
                     flushQueue = true;
+                    MessageLogCounter = 0;
                 }
             }
             if (flushQueue) { 
-                MessageLogCounter = 0;
                 FlushLogAsync();
             }
         }
@@ -85,6 +85,7 @@ namespace Draronor
                 StreamWriter writer = new StreamWriter(request.GetRequestStreamAsync().Result);
                 writer.Write(jsonString);
                 writer.Flush();
+                writer.Dispose();
 
                 var response = (HttpWebResponse)request.GetResponseAsync().Result;
                 var statusCode = response.StatusCode;
@@ -132,6 +133,7 @@ namespace Draronor
                 StreamWriter writer = new StreamWriter(postStream);
                 writer.Write(postData);
                 writer.Flush();
+                writer.Dispose();
 
                 request.BeginGetResponse(new AsyncCallback(GetResponseCallback), request);
             }
