@@ -537,6 +537,11 @@ namespace Draronor
                             i--;
                         }
                     }
+
+                    if (!redo)
+                    {
+                        break;
+                    }
                 }
 
                 Rectangle rect2 = rectOriginal;
