@@ -52,10 +52,10 @@ namespace Draronor
         {
             get
             {
-                // Adds twice the game-space padding to the base size. Example: base 800x480 on a
+                // Adds the game-space padding to the base size. Example: base 800x480 on a
                 // 1000x480 window gives scale 1 and Translate.X 100, so the right edge is 800 +
-                // 200 = 1000, while the screen actually spans -100 to 900.
-                return new Vector2(BaseWidth, BaseHeight) + 2 * this.Translate / this.Scale;
+                // 100 = 900, matching the screen span of -100 to 900.
+                return new Vector2(BaseWidth, BaseHeight) + this.Translate / this.Scale;
             }
         }
         /// <summary>
