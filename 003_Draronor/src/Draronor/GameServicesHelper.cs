@@ -279,6 +279,10 @@ namespace Draronor
             {
                 await taskGenerator();
             }
+            catch (Exception e)
+            {
+                DraronorEventLogger.Debug(Tag, e.ToString());
+            }
             finally
             {
                 _semaphore.Release();
