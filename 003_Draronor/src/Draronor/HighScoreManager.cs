@@ -122,9 +122,10 @@ namespace Draronor
 		{
 			result.Clear();
 			int diff = topIndex - globalTopIndex;
+			List<ScoreRecord> scores = curGlobalScores;
 			for (int i = diff; i < diff + count; i++) {
-				if (i < 0 || i >= curGlobalScores.Count) break;
-				result.Add(curGlobalScores[i]);
+				if (i < 0 || i >= scores.Count) break;
+				result.Add(scores[i]);
 			}
 			return globalError;
 		}
@@ -169,6 +170,7 @@ namespace Draronor
 		public void RequestGlobalScore(int topIndex, int count, bool weekly, string playerId)
 		{
 			IsLoading = true;
+			globalError = null;
 			globalScoresLoaded = false;
 			loadStart = DateTime.Now;
 			if (globalReq != null) {
@@ -207,6 +209,7 @@ namespace Draronor
 		public void RequestGlobalPeriodicScore(int topIndex, int count, string playerId, PeriodicMode mode)
 		{
 			IsLoading = true;
+			globalError = null;
 			globalScoresLoaded = false;
 			loadStart = DateTime.Now;
 			if (globalReq != null) {
@@ -243,7 +246,7 @@ namespace Draronor
 			try {
 				using (var response = (result.AsyncState as HttpWebRequest).EndGetResponse(result) as HttpWebResponse) {
 					using (var stream = new StreamReader(response.GetResponseStream())) {
-						curGlobalScores.Clear();
+						List<ScoreRecord> scores = new List<ScoreRecord>();
 						string line = "";
 
 						while ((line = stream.ReadLine()) != null) {
@@ -257,9 +260,10 @@ namespace Draronor
 								ScoreRecord record = new ScoreRecord(values[2], long.Parse(values[3], CultureInfo.InvariantCulture.NumberFormat));
 								record.Rank = int.Parse(values[0], CultureInfo.InvariantCulture.NumberFormat);
 								record.PlayerId = values[1];
-								curGlobalScores.Add(record);
+								scores.Add(record);
 							}
 						}
+						curGlobalScores = scores;
 						if (curGlobalScores.Count > 0)
 							globalError = null;
 						globalScoresLoaded = true;
@@ -268,7 +272,7 @@ namespace Draronor
 				}
 			} catch (WebException webex) {
 				if (webex.Status == WebExceptionStatus.RequestCanceled) {
-					globalError = null;
+					return;
 				} else {
 					globalError = GENERAL_ERROR;
 				}
@@ -304,7 +308,7 @@ namespace Draronor
 
 		public void SaveScore(ScoreRecord record, bool online, params string[] meta)
 		{
-			IsSaving = true;
+			IsSaving = online;
 			saveStart = DateTime.Now;
 			if (localScores.Count < MAX_LOCAL_SCORES || record.Score > localScores[localScores.Count-1].Score) {
 				localScores.Add(record);
@@ -469,8 +473,8 @@ namespace Draronor
 				}
 				url += "&mode=rank";
 
-				globalReq = WebRequest.Create(url) as HttpWebRequest;
-				globalReq.BeginGetResponse(new AsyncCallback(RankResponse), globalReq);
+				HttpWebRequest rankReq = WebRequest.Create(url) as HttpWebRequest;
+				rankReq.BeginGetResponse(new AsyncCallback(RankResponse), rankReq);
 			} catch {
 				LoadingRankingRecord = false;
 				RankingsOffline = true;
