@@ -246,7 +246,7 @@ namespace Draronor
 
         public void SetBackgroundImage(string background)
         {
-            if (lastBackgroundImage != null && background != backgroundImage)
+            if (backgroundImage != null && background != backgroundImage)
             {
                 backgroundTransitionTime = BaseTransitionTime;
             }
