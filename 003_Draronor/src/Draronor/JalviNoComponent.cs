@@ -353,7 +353,7 @@ namespace Draronor
 			                     buttonSelected[button] || state == GameButtonState.ClickableHighlighted || state == GameButtonState.NonClickableHighlighted,
 			                     state == GameButtonState.ClickableNormal || state == GameButtonState.ClickableHighlighted || state == GameButtonState.NonClickableNormal || state == GameButtonState.NonClickableHighlighted,
 			                     baseColor,
-								 buttonHover[button]);
+								 buttonHover[button] && ActiveChild == null);
 		}
 
 
