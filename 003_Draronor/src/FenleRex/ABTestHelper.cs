@@ -112,6 +112,9 @@ namespace FenleRex
 				var writer = new StreamWriter (sessionReq.GetRequestStreamAsync ().Result);
 				var timestamp = new DateTimeOffset (DateTime.UtcNow).ToUnixTimeSeconds().ToString();
                 var delta = SessionTimeSinceLastSend.ToString(CultureInfo.InvariantCulture);
+				var sentTime = SessionTimeSinceLastSend;
+				var sentStarts = AppStarts;
+				var sentCount = ABTestEvents.Count;
 
 				// Session time and app starts are sent as totals since the last acknowledged
 				// upload.
@@ -122,6 +125,7 @@ namespace FenleRex
 					writer.WriteLine (ev.ToString());
 				}
 				writer.Flush ();
+				writer.Dispose ();
 
 				using (var response = await sessionReq.GetResponseAsync())
 				{
@@ -131,9 +135,12 @@ namespace FenleRex
 						while ((nextLine = reader.ReadLine()) != null)
 						{
 							if (nextLine == "status:ok") {
-								ABTestEvents.Clear ();
-								SessionTimeSinceLastSend = 0;
-								AppStarts = 0;
+								ABTestEvents.RemoveRange (0, sentCount);
+								SessionTimeSinceLastSend -= sentTime;
+								AppStarts -= sentStarts;
+								sentCount = 0;
+								sentTime = 0;
+								sentStarts = 0;
 							}
 						}
 
