@@ -20,9 +20,9 @@ public class LocalReminderReceiver : BroadcastReceiver
     const string DefaultContent = "Your Daily Puzzle is Available";
     public override void OnReceive(Context context, Intent intent)
     {
-        // The notification is skipped while the game is on screen, but the next alarm is always
-        // scheduled so the reminder chain continues.
-        if (!MainActivity.Visible)
+        // The notification is skipped while the game is on screen and at boot, but the next alarm
+        // is always scheduled so the reminder chain continues.
+        if (!MainActivity.Visible && intent?.Action != Intent.ActionBootCompleted)
             ShowNotification(context);
 
         ScheduleNotification(context);
