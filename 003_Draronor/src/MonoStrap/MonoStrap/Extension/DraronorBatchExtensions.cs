@@ -55,8 +55,8 @@ namespace MonoStrap.MonoStrap.Extension
             game.Util.DrawRectangle(batch, new Rectangle(
                  (int)drawMode.ScreenTopLeft.X - 5,
                  (int)drawMode.ScreenTopLeft.Y - 5,
-                 (int)(drawMode.ScreenBottomRight.X + 10),
-                 (int)(drawMode.ScreenBottomRight.Y + 10)),
+                 (int)(drawMode.ScreenBottomRight.X - drawMode.ScreenTopLeft.X + 10),
+                 (int)(drawMode.ScreenBottomRight.Y - drawMode.ScreenTopLeft.Y + 10)),
                  color);
         }
 
