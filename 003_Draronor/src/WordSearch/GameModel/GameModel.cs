@@ -69,7 +69,7 @@ namespace WordSearch.GameModel
 
         private List<Word> nonSelectedOrderedWord = new List<Word>();
 
-        internal AysncBoardGenerationState boardGenerationState;
+        internal volatile AysncBoardGenerationState boardGenerationState;
 
         public GameModel(JalviNo game)
             : base(game)
