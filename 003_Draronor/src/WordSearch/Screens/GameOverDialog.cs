@@ -794,6 +794,7 @@ public class GameOverDialog : JalviNoComponent {
 			twoStar = true;
 			secondStar = new SpriteNode("gameover/star");
 			secondStar.Position = secondStarPos;
+			secondStar.Scale = Vector2.Zero;
 			currentLevelScore++;
 			animState = AnimState.FirstStar;
 			adStarModeTwo = true;
@@ -808,6 +809,7 @@ public class GameOverDialog : JalviNoComponent {
 			threeStar = true;
 			thirdStar = new SpriteNode("gameover/star");
 			thirdStar.Position = thirdStarPos;
+			thirdStar.Scale = Vector2.Zero;
 			currentLevelScore++;
 			adStarModeThree = true;
 
@@ -825,16 +827,17 @@ public class GameOverDialog : JalviNoComponent {
 			adStarModeThree = true;
 			animState = AnimState.FirstStar;
 
-			// SetNextState runs while secondStar and thirdStar still hold the old nodes, which
-			// OnVisibleChanged left at zero scale. Its scale tween targets that old second star,
-			// and the fresh nodes created below start at default scale.
-			SetNextState();
-
+			// The fresh nodes start at zero scale, so the scale tweens started by SetNextState
+			// grow them into view.
 			secondStar = new SpriteNode("gameover/star");
 			secondStar.Position = secondStarPos;
 
 			thirdStar = new SpriteNode("gameover/star");
 			thirdStar.Position = thirdStarPos;
+
+			secondStar.Scale = thirdStar.Scale = Vector2.Zero;
+
+			SetNextState();
 		}
 
 		mainDraw.Buttons[NEW_GAME_BUTTON].Scale = 0.85f;
