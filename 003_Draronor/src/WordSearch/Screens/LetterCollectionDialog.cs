@@ -443,7 +443,7 @@ namespace WordSearch.Screens
             {
                 Vector2 pos = new Vector2(290 + (190 * i), 1395);
                 batch.DrawAssetCentered(AssetHelper.GetTexture("letters/landscapeletter"),
-                    pos + offset,
+                    pos,
                     Color.White,
                     0.9f,
                     0);
