@@ -601,7 +601,7 @@ namespace Draronor
             
                 Rectangle rect2 = BMFont.ModifyRectangleBasedOnOffset(font, rectOriginal);
 
-                Vector2 pos = new Vector2((float)rect2.X, (float)rect2.Y);
+                Vector2 pos = new Vector2(rect2.X, rect2.Y);
 
                 float scale = 1.0f;
                 //adjust for big things

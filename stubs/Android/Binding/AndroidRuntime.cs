@@ -58,7 +58,7 @@ namespace Android.Runtime
 
         public JValue(IntPtr value)
         {
-            this.value = (long)value;
+            this.value = value;
         }
 
         public JValue(int value)
@@ -78,7 +78,7 @@ namespace Android.Runtime
 
         public JValue(IJavaObject value)
         {
-            this.value = value == null ? 0 : (long)value.Handle;
+            this.value = value == null ? 0 : value.Handle;
         }
     }
 

@@ -33,7 +33,7 @@ namespace Java.Interop
 
         public JniArgumentValue(IntPtr value)
         {
-            this.value = (long)value;
+            this.value = value;
         }
 
         public JniArgumentValue(int value)

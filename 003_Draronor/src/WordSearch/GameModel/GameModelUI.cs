@@ -546,7 +546,7 @@ namespace WordSearch.GameModel
 					}
 					// Pulses between orange and white. The pulse starts fully orange and repeats
 					// every 2π / 3.5 ≈ 1.8 s.
-					float opacity = (float) Math.Cos( (double) LineOpacityTimer ) * 0.5f + 0.5f;
+					float opacity = (float) Math.Cos( LineOpacityTimer ) * 0.5f + 0.5f;
 					Color color = Color.Lerp( Color.White, Color.Orange, opacity );
 
 					UI.AddLineToList( end, end, color, true , new Vector2(1, 1) );
@@ -619,7 +619,7 @@ namespace WordSearch.GameModel
 				// 30 * 30 = 900, giving 750 / 900 ≈ 0.83. Twenty words need 600, and 1.25 is
 				// clamped to 1. With no words, float division gives infinity, which also clamps to
 				// 1.
-				LineHeight = MathHelper.Clamp( (float) WORD_LIST_MAX_HEIGHT / CalcualteLandscapeWordListHeight(), 0, 1.0f );
+				LineHeight = MathHelper.Clamp( WORD_LIST_MAX_HEIGHT / CalcualteLandscapeWordListHeight(), 0, 1.0f );
 
 				// Column layout is deferred to the next idle Update, after base.Update has run on
 				// the new board.
@@ -1069,7 +1069,7 @@ namespace WordSearch.GameModel
 			// drawing. Otherwise columnOffsets is empty.
 			int columns = columnsCount;
 			int lines = wordsInColumnCount;
-			int width = (int) (GetColumnWidth( columnsCount - 1, wordsInColumnCount ));
+			int width = GetColumnWidth( columnsCount - 1, wordsInColumnCount );
 
 			for( int j = 0; j < columns; j++ ) {
 				for( int i = 0; i < lines; i++ ) {
@@ -1081,8 +1081,8 @@ namespace WordSearch.GameModel
 						int localWidth = (int) columnsWidth[j];
 
 						BMFont font = AssetHelper.GetBMFont("fonts/effra30white");
-						int lineHeight = (int)38;
-						int newLine = (int)20;
+						int lineHeight = 38;
+						int newLine = 20;
 						var newPos = PORTRAIT_WORD_LIST_POS.Y;
 						// Centres the whole block of columns horizontally, using the last column's
 						// offset plus its width as the total width.
@@ -1092,7 +1092,7 @@ namespace WordSearch.GameModel
 							word.ToUpperString(),
 							new Rectangle( (int) wordPos.X,
 							(int) (wordPos.Y - 15),
-							(int) (localWidth),
+							localWidth,
 							(int) (lineHeight * scale) ), FontMode.LeftJustify, VerticalAlign.Center, Color.Black, false, overrideFonts: font );
 					}
 				}
@@ -1605,15 +1605,15 @@ namespace WordSearch.GameModel
 
 			float width = 0;
 			for( int i = 0; i < columnsCount; i++ ) {
-				width += GetColumnWidth(i, (int)wordsInColumnCount) * scale;
+				width += GetColumnWidth(i, wordsInColumnCount) * scale;
 			}
 
 			int x = baseRect.Left;
 			int y = baseRect.Top;
 			boundBlocksRect = new Rectangle( x, y, (int) (width), (int) ((wordsInColumnCount * 30) * scale) );
 
-			x = (int) (baseRect.Width - boundBlocksRect.Width) / 2 + baseRect.Left;
-			y = (int) (baseRect.Height - boundBlocksRect.Height) / 2 + baseRect.Top;
+			x = (baseRect.Width - boundBlocksRect.Width) / 2 + baseRect.Left;
+			y = (baseRect.Height - boundBlocksRect.Height) / 2 + baseRect.Top;
 
 			boundBlocksRect = new Rectangle( x, y, (int) ( width ), (int) ( ( wordsInColumnCount * 30 ) * scale ) );
 
@@ -1622,10 +1622,10 @@ namespace WordSearch.GameModel
 			for ( int i = 0; i < columnsCount; i++) {
 				float prevColums = 0;
 				for( int j = 0; j < i; j++ ) {
-					prevColums += GetColumnWidth( j, (int) wordsInColumnCount ) * scale;
+					prevColums += GetColumnWidth( j, wordsInColumnCount ) * scale;
 				}
 				columnOffsets.Add( prevColums );
-				columnsWidth.Add( GetColumnWidth( i, (int) wordsInColumnCount ) );
+				columnsWidth.Add( GetColumnWidth( i, wordsInColumnCount ) );
 			}
 
 			// Every column is given the widest column's width, so the columns line up evenly.
@@ -1653,7 +1653,7 @@ namespace WordSearch.GameModel
 			for( int i = 0; i < columnsCount; i++ ) {
 				float prevColums = 0;
 				for( int j = 0; j < i; j++ ) {
-					prevColums += GetColumnWidth( j, (int) wordsInColumnCount ) + space;
+					prevColums += GetColumnWidth( j, wordsInColumnCount ) + space;
 				}
 				columnOffsets.Add( prevColums );
 			}
@@ -1664,7 +1664,7 @@ namespace WordSearch.GameModel
 			float totalWidth = 0;
 
 			for( int i = 0; i < columnsCount; i++ ) {
-				totalWidth += GetColumnWidth( i, (int)wordsInColumnCount ) + space;
+				totalWidth += GetColumnWidth( i, wordsInColumnCount ) + space;
 			}
 
 			return totalWidth < DrawMode.BaseWidth + DrawMode.PaddingWidth;
@@ -1674,7 +1674,7 @@ namespace WordSearch.GameModel
 		{
 			int width = 0;
 
-			int offsetInter = (int) (columnIndex * wordsInColumns);
+			int offsetInter = columnIndex * wordsInColumns;
 			for( int i = offsetInter; i < offsetInter + wordsInColumns; i++ ) {
 				if( i < NonSelectedOrderedWord.Count ) {
 					// Measured with the same font DrawPortraiteUI draws with, so the measured
@@ -1726,7 +1726,7 @@ namespace WordSearch.GameModel
 			if( availbleWordScales.Count == 0 ) {
 				// If no layout fits, one word per column is used, with a scale from the first
 				// word's size.
-				boundBlocksRect = new Rectangle(  baseRect.Left, baseRect.Top, (int) GetColumnWidth( 0, 1 ), (int) availHeight );
+				boundBlocksRect = new Rectangle(  baseRect.Left, baseRect.Top, GetColumnWidth( 0, 1 ), (int) availHeight );
 
 				var dW = (float) baseRect.Width / boundBlocksRect.Width;
 				var dH = (float) baseRect.Height / boundBlocksRect.Height;

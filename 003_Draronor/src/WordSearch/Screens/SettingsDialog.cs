@@ -191,7 +191,7 @@ namespace WordSearch.Screens
 			// Background is drawn first so buttons, toggles and labels render on top of it.
 			batch.DrawAssetCentered (AssetHelper.GetTexture ("settings/dialog"), new Vector2 (480, 480) + LandscapeOffset, Color.White);
 
-			batch.DrawWrappedString (game.GetResourceString ("Settings/Settings"), new Rectangle ((int)230 + (int)LandscapeOffset.X, -20 + (int)LandscapeOffset.Y, 500, 100), FontMode.Center, 
+			batch.DrawWrappedString (game.GetResourceString ("Settings/Settings"), new Rectangle (230 + (int)LandscapeOffset.X, -20 + (int)LandscapeOffset.Y, 500, 100), FontMode.Center, 
 				VerticalAlign.Center, Color.White, true, AssetHelper.GetBMFont ("fonts/effra100title"));
 
 			DrawAllButtons ();
@@ -201,10 +201,10 @@ namespace WordSearch.Screens
 			timeToggle.Draw (batch);
 
 			if (GameServicesHelper.Instance.SignedIn) {			
-				batch.DrawWrappedString (GameServicesHelper.Instance.PlayerName, new Rectangle ((int)180 + (int)LandscapeOffset.X, 550 + (int)LandscapeOffset.Y, 600, 90), FontMode.Center, 
+				batch.DrawWrappedString (GameServicesHelper.Instance.PlayerName, new Rectangle (180 + (int)LandscapeOffset.X, 550 + (int)LandscapeOffset.Y, 600, 90), FontMode.Center, 
 					VerticalAlign.Center, Color.White, true, AssetHelper.GetBMFont ("fonts/effra100title"));
 			} else {
-				batch.DrawWrappedString (game.GetResourceString("Settings/SignIn"), new Rectangle ((int)180 + (int)LandscapeOffset.X, 553 + (int)LandscapeOffset.Y, 600, 90), FontMode.Center, 
+				batch.DrawWrappedString (game.GetResourceString("Settings/SignIn"), new Rectangle (180 + (int)LandscapeOffset.X, 553 + (int)LandscapeOffset.Y, 600, 90), FontMode.Center, 
 					VerticalAlign.Center, Color.White, true, AssetHelper.GetBMFont ("fonts/effra100title"));
 			}
 
