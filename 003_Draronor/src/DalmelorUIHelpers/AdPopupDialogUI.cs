@@ -168,8 +168,7 @@ namespace DalmelorUIHelpers
         {
             try
             {
-                string text = JsonHelpers.ReadNullableStringFromJsonObject(JsonHelpers.ReadObjectFromValue(data), "text");
-                return text ?? fallback;
+                return JsonHelpers.ReadNullableStringFromJsonObject(JsonHelpers.ReadObjectFromValue(data), "text") ?? fallback;
             }
             catch (Exception)
             {

@@ -120,8 +120,7 @@ namespace Draronor
             {
                 // On the first run the starting index comes from DraronorRandom, which is passed the
                 // puzzle count, instead of always starting at 0.
-                DraronorRandom rand = new DraronorRandom();
-                DailyPuzzleIndex = rand.Next(DAILY_PUZZLE_WORDS_LIST_COUNTER);
+                DailyPuzzleIndex = new DraronorRandom().Next(DAILY_PUZZLE_WORDS_LIST_COUNTER);
                 DailyPuzzleTimer = DateTime.Now;
                 DailyPuzzleAvailable = true;
             }

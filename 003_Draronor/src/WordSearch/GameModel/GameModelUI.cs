@@ -1562,16 +1562,13 @@ namespace WordSearch.GameModel
 			g = ( g + suggested.G ) / 2;
 			b = ( b + suggested.B ) / 2;
 
-			Color color = new Color( r, g, b );
-			return color;
+			return new Color( r, g, b );
 		}
 
 		public Color RandomGrayScaleColor()
 		{ 
 			int power = RandomHelper.RandomIntNumber(32, 200);
-			Color grayscaleColor = new Color( power, power, power);
-
-			return grayscaleColor;
+			return new Color( power, power, power);
 		}
 
 		public void CalculateColumnRectangle(Rectangle baseRect)

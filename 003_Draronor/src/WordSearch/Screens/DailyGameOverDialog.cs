@@ -165,8 +165,7 @@ namespace WordSearch.Screens
 
         private void ProcessGameEnd()
         {
-            GameModelUI gameModel = game.GetGameModel<GameModelUI>();
-            gameModel.SaveScore(SCORE_TO_ADD, 0);
+            game.GetGameModel<GameModelUI>().SaveScore(SCORE_TO_ADD, 0);
 
             // IsFirstGameOverRun is cleared only once IsFirstGameRun is already false. During the
             // first run it keeps its value.

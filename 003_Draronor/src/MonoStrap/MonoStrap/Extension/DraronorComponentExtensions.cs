@@ -25,8 +25,7 @@ namespace MonoStrap.MonoStrap.Extension
 
         public static void DrawButtonsRectanglesArea(this JalviNoComponent component, DraronorSpriteBatch batch, JalviNo game)
         {
-            DrawMode drawMode = component.DrawMode;
-            DrawRectangle(batch, drawMode, game);
+            DrawRectangle(batch, component.DrawMode, game);
         }
 
 
