@@ -912,9 +912,9 @@ namespace Dalmelor
                 {
                     using (StreamReader stream = new StreamReader(resp.GetResponseStream()))
                     {
-                        // Starts at -1, the invalid value. A reply without a session line
+                        // Starts at the invalid value. A reply without a session line
                         // therefore ends with sessionId -1, and replayed requests then fail.
-                        long session = -1;
+                        long session = INVALID_SESSION;
                         string request = "";
 
                         while ((request = stream.ReadLine()) != null)

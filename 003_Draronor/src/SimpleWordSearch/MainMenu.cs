@@ -164,8 +164,8 @@ namespace SimpleWordSearch
 		public override void OnResize()
 		{
 			base.OnResize();
-			DrawMode.Buttons[5].Center.Y = -DrawMode.PaddingHeight + 120;
-			DrawMode.Buttons[5].Center.X = -DrawMode.PaddingWidth + 103;
+			DrawMode.Buttons[LETTERS_BUTTON].Center.Y = -DrawMode.PaddingHeight + 120;
+			DrawMode.Buttons[LETTERS_BUTTON].Center.X = -DrawMode.PaddingWidth + 103;
 
 			DrawMode.Buttons[6].Center.Y = -DrawMode.PaddingHeight + 120;
 			DrawMode.Buttons[6].Center.X = -DrawMode.PaddingWidth + 103 + 197;
@@ -333,14 +333,13 @@ namespace SimpleWordSearch
 				}
 				else if (Draronor.AppSettingsManager.AppSettings.PlayingDailyPuzzle)
 				{
-					DrawMode.Buttons[3].Caption = game.GetResourceString("MainMenu/Continue");
-					DrawMode.Buttons[3].ButtonTex = "mainmenu/continue";
+					DrawMode.Buttons[DAILY_BUTTON].Caption = game.GetResourceString("MainMenu/Continue");
+					DrawMode.Buttons[DAILY_BUTTON].ButtonTex = "mainmenu/continue";
 				} 
 				else 
 				{
-					DrawMode.Buttons[3].ButtonTex = "mainmenu/newgame";
-					var puzzleName = GetPuzzleName();
-					DrawMode.Buttons[3].Caption = puzzleName;
+					DrawMode.Buttons[DAILY_BUTTON].ButtonTex = "mainmenu/newgame";
+					DrawMode.Buttons[DAILY_BUTTON].Caption = GetPuzzleName();
 				}
 			}
 				
@@ -357,7 +356,7 @@ namespace SimpleWordSearch
 
 			frame = MathHelper.Clamp(frame, 97, 122);
 
-			batch.DrawAssetCentered(Draronor.AssetHelper.GetTexture("alphabet/"+((char)frame).ToString()), DrawMode.Buttons[5].Center + new Vector2(0,4),Color.White, 0.6f);
+			batch.DrawAssetCentered(Draronor.AssetHelper.GetTexture("alphabet/"+((char)frame).ToString()), DrawMode.Buttons[LETTERS_BUTTON].Center + new Vector2(0,4),Color.White, 0.6f);
 		}
 
 

@@ -47,9 +47,9 @@ namespace WordSearch.Screens
 
 			// Recomputed on every resize so the close button stays pinned to the top edge of the
 			// actual screen, not the fixed design canvas.
-			landscapeDraw.Buttons [0].Center = new Vector2 (1530, 65).SnapToTightTopDrawMode (landscapeDraw);
+			landscapeDraw.Buttons [CLOSE_BUTTON].Center = new Vector2 (1530, 65).SnapToTightTopDrawMode (landscapeDraw);
 
-			potraitDraw.Buttons [0].Center = new Vector2 (890, 65).SnapToTightTopDrawMode (potraitDraw);
+			potraitDraw.Buttons [CLOSE_BUTTON].Center = new Vector2 (890, 65).SnapToTightTopDrawMode (potraitDraw);
 		}
 
 		public override void Initialize ()
