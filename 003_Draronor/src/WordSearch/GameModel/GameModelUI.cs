@@ -1209,7 +1209,7 @@ namespace WordSearch.GameModel
 								touchLine.Resize( positions[0], positions[1] );
 
 								//Its this way because when the line is going left to right it reads the word correct but when its going right to left it says it sopuld be written the other way ( right to left )
-								bool boolz = false;
+								bool isReversed = false;
 								// If the letters read in drag direction match no word, the
 								// reversed run is tried. The word's points are then stored in the
 								// word's own reading order.
@@ -1217,11 +1217,11 @@ namespace WordSearch.GameModel
 								if (word == null) {
 									selectableWord = Board.GetSelectableWord( transposeEnd, trabsposeStart );
 									word = GetWord( selectableWord );
-									boolz = true;
+									isReversed = true;
 								}
 
 								if (word != null) {
-									if (boolz) {
+									if (isReversed) {
 										word.SetStartPoint( transposeEnd );
 										word.SetEndPoint( trabsposeStart );
 									}
@@ -1698,14 +1698,14 @@ namespace WordSearch.GameModel
 					currentColumns++;
 				}
 
-				float e = wordsInColumns * ( availHeight + 4);
+				float blockHeight = wordsInColumns * ( availHeight + 4);
 
-				float wi = 0;
+				float blockWidth = 0;
 				for( int i = 0; i <= currentColumns; i++ ) {
-					wi += GetColumnWidth( i, wordsInColumns );
+					blockWidth += GetColumnWidth( i, wordsInColumns );
 				}
 
-				boundBlocksRect = new Rectangle( baseRect.Left, baseRect.Top, (int) wi,  (int) e );
+				boundBlocksRect = new Rectangle( baseRect.Left, baseRect.Top, (int) blockWidth,  (int) blockHeight );
 
 				// The scale is the smaller of the width and height ratios, so the block fits both
 				// ways.
