@@ -111,15 +111,15 @@ namespace FenleRex
 				// thread.
 				var writer = new StreamWriter (sessionReq.GetRequestStreamAsync ().Result);
 				var timestamp = new DateTimeOffset (DateTime.UtcNow).ToUnixTimeSeconds().ToString();
-                var delta = SessionTimeSinceLastSend.ToString(CultureInfo.InvariantCulture);
 				var sentTime = SessionTimeSinceLastSend;
 				var sentStarts = AppStarts;
 				var sentCount = ABTestEvents.Count;
+                var delta = sentTime.ToString(CultureInfo.InvariantCulture);
 
 				// Session time and app starts are sent as totals since the last acknowledged
 				// upload.
 				writer.WriteLine ("session.time@" + timestamp + ":" + delta);
-				writer.WriteLine ("session.app.start@" + timestamp + ":" + AppStarts.ToString());
+				writer.WriteLine ("session.app.start@" + timestamp + ":" + sentStarts.ToString());
 
 				foreach (var ev in ABTestEvents) {
 					writer.WriteLine (ev.ToString());
