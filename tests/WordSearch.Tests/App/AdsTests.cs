@@ -94,18 +94,24 @@ namespace WordSearch.Tests.App
                     return printed.Contains("[AmazonAds] interstitial showing") || printed.Contains("[Zenteza] ad shown");
                 }
 
-                RemoveAdsProduct.Current.RemoveDurable();
-                lastShow.SetValue(game.Model, DateTime.Now.AddSeconds(-301));
-                Assert.True(BackShowsAnInterstitial());
-                Assert.False(BackShowsAnInterstitial());
+                try
+                {
+                    RemoveAdsProduct.Current.RemoveDurable();
+                    lastShow.SetValue(game.Model, DateTime.Now.AddSeconds(-301));
+                    Assert.True(BackShowsAnInterstitial());
+                    Assert.False(BackShowsAnInterstitial());
 
-                lastShow.SetValue(game.Model, DateTime.Now.AddSeconds(-301));
-                RemoveAdsProduct.Current.PurchaseDurable();
-                Assert.False(BackShowsAnInterstitial());
+                    lastShow.SetValue(game.Model, DateTime.Now.AddSeconds(-301));
+                    RemoveAdsProduct.Current.PurchaseDurable();
+                    Assert.False(BackShowsAnInterstitial());
 
-                RemoveAdsProduct.Current.RemoveDurable();
-                Assert.True(BackShowsAnInterstitial());
-                interstitials.ProviderSelector = selector;
+                    RemoveAdsProduct.Current.RemoveDurable();
+                    Assert.True(BackShowsAnInterstitial());
+                }
+                finally
+                {
+                    interstitials.ProviderSelector = selector;
+                }
             });
         }
 
