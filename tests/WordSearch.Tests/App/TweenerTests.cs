@@ -32,5 +32,21 @@ namespace WordSearch.Tests.App
             Assert.Equal(1, completed);
             Assert.False(tween.IsUsing);
         }
+
+        // A single-value tween follows its curve: ease-out covers three quarters of the way in
+        // the first half of its time.
+        [Fact]
+        public void AnEaseOutAlphaTweenIsThreeQuartersDoneAtHalfTime()
+        {
+            Tweener.Init();
+            SceneNode node = new SceneNode();
+            node.Opacity = 0f;
+
+            Tweener.Alpha(node, 1f, 1f).SetTweenType(TweenType.EaseOutQuad);
+            Tweener.Update(new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(0.5)));
+            Tweener.Update(new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(0.5)));
+
+            Assert.Equal(0.75f, node.Opacity, 3);
+        }
     }
 }

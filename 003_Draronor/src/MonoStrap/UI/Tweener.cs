@@ -164,6 +164,12 @@ namespace MonoStrap.UI
 						val = EaseInQuadOpt(tween.From.X, tween.Delta.X, ratioPassed);
 
 						break;
+
+					case TweenType.EaseOutQuad:
+
+						val = EaseOutQuadOpt(tween.From.X, tween.Delta.X, ratioPassed);
+
+						break;
 					}
 
 
