@@ -157,6 +157,9 @@ namespace Draronor
             if (GamesClass.Snapshots != null)
             {
                 var snapshot = await GamesClass.Snapshots.OpenAsync(_googleApiClient, SaveFileName, true);
+                // A failed or conflicting open throws, so the caller does not take it as stored.
+                if (snapshot != null && !snapshot.Status.IsSuccess)
+                    throw new Exception("Opening the snapshot failed: " + CommonStatusCodes.GetStatusCodeString(snapshot.Status.StatusCode));
                 if (snapshot != null && snapshot.Snapshot != null)
                 {
                     // The connection is checked again because it may have dropped while the
@@ -183,6 +186,9 @@ namespace Draronor
             if (GamesClass.Snapshots != null)
             {
                 var snapshot = await GamesClass.Snapshots.OpenAsync(_googleApiClient, SaveFileName, true);
+                // A failed or conflicting open throws, so the caller does not take it as stored.
+                if (snapshot != null && !snapshot.Status.IsSuccess)
+                    throw new Exception("Opening the snapshot failed: " + CommonStatusCodes.GetStatusCodeString(snapshot.Status.StatusCode));
                 if (snapshot != null && snapshot.Snapshot != null)
                 {
                     if (IsConnected())

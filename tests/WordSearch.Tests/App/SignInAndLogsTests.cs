@@ -109,6 +109,22 @@ namespace WordSearch.Tests.App
             });
         }
 
+        // Signed out, the snapshot cannot be opened, and the save fails rather than passing for
+        // a stored one.
+        [Fact]
+        public void ASaveThatCannotOpenTheSnapshotFails()
+        {
+            GameTestHost.Run(game =>
+            {
+                game.Reset();
+                GameServicesHelper.Instance.SignOut();
+                BaseAndroidGameServices services = new BaseAndroidGameServices(game.Activity);
+                services.OnStart();
+
+                Assert.ThrowsAny<Exception>(() => services.SaveAsync(new byte[] { 1 }).GetAwaiter().GetResult());
+            });
+        }
+
         private static HttpListener Listen(int port, string path)
         {
             HttpListener listener = new HttpListener();
