@@ -249,8 +249,7 @@ namespace Com.Zenteza.Warren.UI.Contract {
 			try {
 				JNIEnv.CallVoidMethod (((global::Java.Lang.Object) this).Handle, id_open_Ljava_lang_String_Lcom_zenteza_warren_utility_ActivityManager_LeftApplicationCallback_, __args);
 			} finally {
-				// Freed only after CallVoidMethod returns; an exception thrown across the call skips
-				// this delete.
+				// Freed only after CallVoidMethod returns, and also when the call throws.
 				JNIEnv.DeleteLocalRef (native_p0);
 			}
 		}
