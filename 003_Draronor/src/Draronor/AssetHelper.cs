@@ -187,16 +187,20 @@ namespace Draronor
             Asset asset = demandedAssets[key];
             onDemand[key] = asset;
             demandedAssets.Remove(key);
-            bool isEffect = asset.Type == typeof(SoundEffect);
-            int count = isEffect ? asset.NumInstances : 1;
-            for (int i = 0; i < count; i++)
+            // Only the effect instances, stored as DoLoadAsset numbers them, belong to this entry;
+            // what game.Content loaded stays cached there and is handed out again on the next
+            // Demand.
+            if (asset.Type == typeof(SoundEffect))
             {
-                string dataKey = isEffect ? key + i.ToString() : key;
-                // Only the effect instances belong to this entry; what game.Content loaded stays
-                // cached there and is handed out again on the next Demand.
-                if (isEffect)
-                    ((IDisposable)data[dataKey]).Dispose();
-                data.Remove(dataKey);
+                for (int i = 0; i < asset.NumInstances; i++)
+                {
+                    ((IDisposable)data[key + i.ToString()]).Dispose();
+                    data.Remove(key + i.ToString());
+                }
+            }
+            else
+            {
+                data.Remove(key);
             }
 
             return true;
